@@ -48,9 +48,9 @@ namespace Router
 
         //Theme
         public int ThemeId = 2;
-        public Uri lightThemeStyleUri = new Uri("pack://application:,,,/LanbeVik;component/Styles/Theme/Light.xaml");
-        public Uri darkThemeStyleUri = new Uri("pack://application:,,,/LanbeVik;component/Styles/Theme/Dark.xaml");
-        public Uri currentThemeStyleUri = new Uri("pack://application:,,,/LanbeVik;component/Styles/Theme/Light.xaml");
+        public Uri lightThemeStyleUri = new Uri("pack://application:,,,/LanbeVik;component/Style/Theme/Light.xaml");
+        public Uri darkThemeStyleUri = new Uri("pack://application:,,,/LanbeVik;component/Style/Theme/Dark.xaml");
+        public Uri currentThemeStyleUri = new Uri("pack://application:,,,/LanbeVik;component/Style/Theme/Light.xaml");
 
         /// <summary>
         /// The constructor records itself as the shared instance before anything can ask for the

@@ -544,20 +544,20 @@ namespace Router
                     switch (theme)
                     {
                         case 0:
-                            sourcePath = "Styles/Theme/Light.xaml";
+                            sourcePath = "Style/Theme/Light.xaml";
                             break;
                         case 1:
-                            sourcePath = "Styles/Theme/Dark.xaml";
+                            sourcePath = "Style/Theme/Dark.xaml";
                             break;
                     }
 
-                    // Only the first merged dictionary whose source contains Styles/Theme/ is
+                    // Only the first merged dictionary whose source contains Style/Theme/ is
                     // swapped, and it is left alone if it already points at the wanted file.
                     for (int i = 0; i < Resources.MergedDictionaries.Count; i++)
                     {
                         // Assumes every merged dictionary has a Source; one without it would throw
                         // here.
-                        if (Resources.MergedDictionaries[i].Source.OriginalString.Contains("Styles/Theme/"))
+                        if (Resources.MergedDictionaries[i].Source.OriginalString.Contains("Style/Theme/"))
                         {
                             if (Resources.MergedDictionaries[i].Source.OriginalString.Contains(sourcePath))
                             {

@@ -8,6 +8,1241 @@ namespace SelnoNia
     {
         private partial class NativeMethods
         {
+            const string DllName = "ASUSDUTUtil.dll";
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_ACCOUNTBIND_GetNewLoginToken(string hostIP, uint hostPort, uint protocolType, uint waitfor_msec, string jsonBuffer, IntPtr retJsonBufferPtr, uint retJsonBufferSize, ref uint retJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_ACCOUNTBIND_GetRefreshToken(string hostIP, uint hostPort, uint protocolType, uint waitfor_msec, string jsonBuffer, IntPtr retJsonBufferPtr, uint retJsonBufferSize, ref uint retJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_GetCapLEDOnOff(IntPtr handle, ref uint onoff);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_GetDiagREStaTraffic(IntPtr handle, string mac_address, string re_sta_mac, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_GetEthernetBackhaulConfig(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_GetEthernetPortStatus(IntPtr handle, string label_mac, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_GetOnboardingInfo(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_GetOnboardingList(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_GetOnboardingStatus(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_GetREBindingClientList(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_GetReleaseNote(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_GetReModeConfig(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_GetREPreferableAP(IntPtr handle, string re_mac, IntPtr retJsonBufferPtr, uint retJsonBufferSize, ref uint retJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_OnboardingForNewRE(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_SetCapLEDOnOff(IntPtr handle, uint onoff);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_SetEthernetBackhaulConfig(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_SetGrabReleaseNote(IntPtr handle, string model_name, string fw_version);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_SetOnboardingRESelected(IntPtr handle, uint enable, string new_re_mac, uint ob_path);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_SetREBindingClientList(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_SetREForceRoamingClient(IntPtr handle, string re_mac, string client_mac, uint block_time_sec, string target_ap_mac);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_SetREFuncConfig(IntPtr handle, string re_mac, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_SetRELEDConfig(IntPtr handle, string re_mac_list, uint led_ctrl_mode, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_SetReModeConfig(IntPtr handle, ref byte buffer2);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_SetREPreferableAP(IntPtr handle, string re_mac, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_SetREReboot(IntPtr handle, string re_mac_list);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_SetREReconnect(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_SlaveResetToDefault(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAS_TriggerOnboarding(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAZON_GetAlexaSkillUserID(IntPtr handle, IntPtr retJsonBufferPtr, uint retJsonBufferSize, ref uint retJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAZON_GetWSSEnable(IntPtr handle, ref uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAZON_SetAlexaSkillUserID(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AMAZON_SetWSSEnable(IntPtr handle, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AURA_GetLEDRGBState(IntPtr handle, IntPtr retJsonBufferPtr, uint retJsonBufferSize, ref uint retJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AURA_SetLEDEnable(IntPtr handle, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AURA_SetLEDRGBState(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_GetAVSLanguageList(IntPtr handle, IntPtr retJsonBufferPtr, uint retJsonBufferSize, ref uint retJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_GetAVSServiceReady(IntPtr handle, ref uint serviceReady);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_GetDeviceRegisterStatus(IntPtr handle, ref uint registered);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_GetDTSMode(IntPtr handle, IntPtr retJsonBufferPtr, uint retJsonBufferSize, ref uint retJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_GetLEDStatus(IntPtr handle, ref uint ctrlmode_enable, ref uint nightmode_enable, ref uint bright_level);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_GetMetadata(IntPtr handle, IntPtr retJsonBufferPtr, uint retJsonBufferSize, ref uint retJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_GetSpotifyState(IntPtr handle, IntPtr retJsonBufferPtr, uint retJsonBufferSize, ref uint retJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_GetUserCode(IntPtr handle, IntPtr retJsonBufferPtr, uint retJsonBufferSize, ref uint retJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_GetWakeVoiceState(IntPtr handle, IntPtr retJsonBufferPtr, uint retJsonBufferSize, ref uint retJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_SetAccountDeRegister(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_SetAuthCode(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_SetAVSLanguage(IntPtr handle, uint mode, string language, IntPtr retJsonBufferPtr, uint retJsonBufferSize, ref uint retJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_SetDTSMode(IntPtr handle, uint dtsMode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_SetInitReStart(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_SetLEDStatus(IntPtr handle, uint type, uint onOff, uint level);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_SetPlayVoiceTips(IntPtr handle, uint type, string voiceTipsLan);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_SetSpotifyDisplayName(IntPtr handle, string displayName);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_SetSpotifyPlayback(IntPtr handle, uint playbackButton);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_AVSLWA_SetWakeVoiceState(IntPtr handle, uint wake_voice_type, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_BlueCave_GetLEDBrightnessCtrl(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_BlueCave_GetWaveReady(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_BlueCave_SetLEDBrightnessCtrl(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_BlueCave_SetWirelessConfig(IntPtr handle, ref byte buffer2);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_ChangeLoginAccount(IntPtr handle, string new_username, string new_password);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_CheckPAPAuth(IntPtr handle, int band, int channel, IntPtr ptr);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_CheckPAPAuthResult(IntPtr handle, ref int result);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_DetectPAPConnected(IntPtr handle, ref uint pap0, ref uint pap1);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_GetAPList(IntPtr handle, IntPtr ptr, uint allocat_mem_length, ref uint result_cnt);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_GetRadioOnOff(IntPtr handle, int band, ref uint flag);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_GetRoamingAssist(IntPtr handle, int band, ref int rssi);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_FirmwareCheck(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_FirmwareCheckStatus(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_FirmwareUpgrade(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_FirmwareUpgradeStatus(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetAiMeshModeType(IntPtr handle, ref uint mode_type);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetAllClientList(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetAth1Chan(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetCapBackhaulBlock(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetClientList(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetDeviceAlias(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetEthBackhaul(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetGroupId(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetLedSchedule(IntPtr handle, ref uint enable, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetLedUserDefinition(IntPtr handle, ref uint enable, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetNetworkTopology(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetUserPlace(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetWanPort(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetWanStatus(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GetWirelessClientFromNode(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_GUIAccessMechanism(IntPtr handle, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_RemoveSlave(IntPtr handle, string mac);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_SetAth1Chan(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_SetCapBackhaulBlock(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_SetDeviceAlias(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_SetGroupId(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_SetLedSchedule(IntPtr handle, uint enable, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_SetLedUserDefinition(IntPtr handle, uint enable, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_SetUserPlace(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_Hive_SetWanPort(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_LinkQuality(IntPtr handle, ref uint pap0, ref uint pap1);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_AbortFileTransfer(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_ActivateVPNClient(IntPtr handle, uint type, uint index);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_AddSmartSync(IntPtr handle, byte cloud_type, string username, string password, byte sync_rule, string sync_path);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_AddVPNClient(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_BWDPI_ClientList(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_BWDPI_Status(IntPtr handle, ref uint enable, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_ChangeLoginAccount(IntPtr handle, string new_username, string new_password);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_CheckBriveriaModel(IntPtr handle, ref uint retBriveriaModel);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_CheckBriveriaModel2Json(IntPtr handle, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_CleanAllOffLineClientList(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_CleanOAuthBinding(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_CleanSingleOffLineClientList(IntPtr handle, string macAddress);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_ClearClientListIcon(IntPtr handle, string mac_address);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_ClearVPNClientList(IntPtr handle, uint type);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_ClientList(IntPtr handle, IntPtr infobufptr, uint length, ref uint pdwFlag);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_Config_Download(IntPtr handle, string filename, FileTransferProgressCallback configDownloadProgressCB);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_Config_Upload(IntPtr handle, string filename, FileTransferProgressCallback configUploadProgressCB);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_DeactivateVPNClient(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_DelNotification(IntPtr handle, string event_id, string timestamp);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_DelSmartSync(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_DelVPNClient(IntPtr handle, uint type, uint index);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_DHCPLeaseList(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_EnableAiCloud(IntPtr handle, int enable_ddns_service, int enable_webdav_service, string ddns_hostname, int webdav_protocols_type);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_EnableClientList(IntPtr handle, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_EnableDownloadMaster(IntPtr handle, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_EnableXSetting(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_FactoryDefault(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_FirmwareExtNumber(IntPtr handle, IntPtr pInBuffer, int bufferLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_FirmwareInfo(IntPtr handle, IntPtr pInBuffer, int bufferLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_FirmwareUpgrade(IntPtr handle, string filename, uint timeout_sec, FileTransferProgressCallback firmwareUploadProgressCB);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_FixLanIPconfict(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_Get_ASUS_EULA(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_Get_TM_EULA(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetAiHomeAPILevelExt(IntPtr handle, ref byte retLevel);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetAiProtectionFilter(IntPtr handle, ref uint enable, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetAiProtectionIPSReport(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetAllAPILevel(IntPtr handle, IntPtr pInBuffer, uint bufLen, ref uint outlen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetAllClientList(IntPtr handle, IntPtr infobufptr, uint length, ref uint pdwFlag);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetAPList(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetAutoChannelSelDFS(IntPtr handle, ref uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetBandwidthMonitor(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetBandwidthMonitorMode(IntPtr handle, ref uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetBlockAllDeviceState(IntPtr handle, ref uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetChannelSpec(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetChannelSpecListBCM(IntPtr handle, uint band, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetClientListIcon(IntPtr handle, string mac_address, ref uint image_type, IntPtr pbuffer, uint buffer_length, ref uint ret_image_size, ref uint ret_crcsum);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetClientListIconMD5(IntPtr handle, string client_mac_list, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetClientListName(IntPtr handle, IntPtr pInBuffer, uint bufLen, ref uint outlen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetClientListONOFF(IntPtr handle, ref uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetCNBoostModeEnable(IntPtr handle, ref uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetConfigFileDecodeData(string cfg_file_path, string key_array, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetConnDiagRemoteLog(IntPtr handle, ref uint enable, ref uint interval_sec);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetCountryCode(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetDDNSConfig(IntPtr handle, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetDefaultNVRAM(IntPtr handle, string items, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetDetectWanIPConfig(IntPtr handle, ref uint IPAddress, ref uint GatewayIP, ref uint DNSIP, ref uint LeaseTime, ref uint ExpiresTime);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetDetectWanStatus(IntPtr handle, ref uint status, IntPtr pInBuffer, uint bufLen, ref uint outlen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetDetectWanType(IntPtr handle, ref uint type, IntPtr pInBuffer, uint bufLen, ref uint outlen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetDeviceName(IntPtr handle, IntPtr pInBuffer, int bufferLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_getDiagEthTraffic(IntPtr handle, string mac_address, uint conn_arch_mode, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetDiagWiFiTraffic(IntPtr handle, string mac_address, string wifi_band_mac, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetDNSConfig(IntPtr handle, IntPtr pbuffer, uint ret_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetDNSFilterConfig(IntPtr handle, ref uint filter_enable, ref uint filter_mode, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetDNSFilterModeList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetDualWanConfig(IntPtr handle, ref uint dualwan_enable, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetELinkModeStatus(IntPtr handle, ref uint elink_mode_enable, ref uint amas_disable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetEnableBandwidth160M(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetEncryptWifiResult(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetFeatureDefine(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetFeedbackLog_Download(IntPtr handle, string filename, FileTransferProgressCallback feedbackLogDownloadProgressCB);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetFTPAnonymousLogin(IntPtr handle, ref uint anonymous_enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetFTPService(IntPtr handle, IntPtr pInBuffer, int bufferLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetGroupTimeQuotaProfileList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetGroupTimeQuotaTodayList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetGroupTimeQuotaUsedFlowInDay(IntPtr handle, string group_name, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetGroupTimeQuotaUsedStateInDay(IntPtr handle, string group_name, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetGroupTimeQuotaUsedTimeInWeek(IntPtr handle, string group_name, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetGuestWireless(IntPtr handle, uint wlanif_index, uint guestif_index, IntPtr infobufptr, uint length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetHighEfficiencyFrame(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetHttpProtocol(IntPtr handle, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetHttpWANAccess(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetIFTTTPinCode(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetIPV6PlusPortDetect(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetLabelMacAddr(IntPtr handle, IntPtr pLabelMacAddr, uint bufferSize);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetLanHwaddr(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetLANIPTVConfig(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetLANIPTVMovistarConfig(IntPtr handle, uint iptv_lan_con_type, ref uint wan_type, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetLANIPTVProfile(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetLEDGScheme(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetLoginTokenInfo(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetMacFilter(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetMacFilterList(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetMacFilterMode(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetManuallyAssignIP(IntPtr handle, ref uint enable, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetMediaBridgeModeConfig(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetModelname(IntPtr handle, IntPtr pbuffer, uint buffer_len);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetNetworkToolStatLogFile(IntPtr handle, string save_filename, FileTransferProgressCallback feedbackLogDownloadProgressCB);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetNoticeConfig(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetNotification(IntPtr handle, uint page_no, uint count_num, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetNotificationByEventID(IntPtr handle, string event_id_array, uint index, uint count_num, uint read_status, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetNVRAM(IntPtr handle, string items, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetOAuthBindingStatus(IntPtr handle, ref uint auth_status, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetOpenNATList(IntPtr handle, ref uint enable, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetOperationMode(IntPtr handle, ref uint mode, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetParentalControl(IntPtr handle, IntPtr pInBuffer, uint bufLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetParentalControlReward(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetPortForward(IntPtr handle, ref uint enable, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetPPTPServer(IntPtr handle, ref uint enable_vpn_server, ref uint enable_pptp_server, IntPtr infobufptr, uint length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetQoS(IntPtr handle, ref uint enable, ref uint qos_type);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetQoSAdaptive(IntPtr handle, ref uint adaptive_type, ref uint upload_bandwidth, ref uint download_bandwidth, IntPtr pInBuffer, uint bufLen, ref uint outlen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetQoSBandwidthLimiter(IntPtr handle, IntPtr pInBuffer, uint bufLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetQOSGeForceNowState(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetQOSGeForceNowUpnpState(IntPtr handle, ref uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetQOSMobileDevModeClientList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetQoSROGFirstRuleList(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetQoSTraditional(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetQoSTraditionalBandwidth(IntPtr handle, ref ulong upload_bandwidth, ref ulong download_bandwidth);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetRCSupport(IntPtr handle, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetRebootSchedule(IntPtr handle, ref uint enable, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetRemoteConnectionState(IntPtr handle, ref uint link_internet_state, ref uint wan_plug_in, ref uint wan_primary, ref uint remote_ip_type, ref uint tunnel_support, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetRepeaterConfig(IntPtr handle, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetRoamingAssist(IntPtr handle, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetSambaAccountList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetSambaService(IntPtr handle, IntPtr pInBuffer, int bufferLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetSerialNumber(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetServicePreSetQoS(IntPtr handle, string jsonBuffer, ref uint service);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetSmartSync(IntPtr handle, IntPtr pInBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetSystemStatus(IntPtr handle, IntPtr ok, int SMARTSYNC_PATHNAME_MAXLEN);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetTelnet(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetTerritoryCode(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetTimeZone(IntPtr handle, string arg_json, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetTimeZoneInfo(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetTMicroAESEncryptData(string payload_str, uint aes_key_type, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetTrafficAnalyze(IntPtr handle, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetTrafficStatistic(IntPtr handle, string client_mac, uint dura, uint timestamp, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetUpTime(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetVPNClientList(IntPtr handle, uint type, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetVPNIGConfig(IntPtr handle, ref uint enable, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetVPNIGPreShareKey(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetVPNServ_DecodeIGShareLink(string ticket, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetVPNServ_IGGuestConfig(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetVPNServ_IGShareLink(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetVPNServ_IKEV2CertFile(IntPtr handle, uint type, string filename, FileTransferProgressCallback configDownloadProgressCB);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetVPNServ_IPSECCertInfo(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetVPNServ_IPSECClientList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetVPNServ_IPSECConnState(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetVPNServ_IPSECProfile(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetVPNServ_ReNewIKEV2CertFile(IntPtr handle, uint type, string filename, FileTransferProgressCallback configDownloadProgressCB);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWakeOnLanList(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWanConfig(IntPtr handle, uint wanif_index, IntPtr pInBuffer, int bufferLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWanUpDown(IntPtr handle, uint wanif_index, ref uint result);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWifiProbeStatus(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWirelessBandType(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWirelessConfig(IntPtr handle, IntPtr pInBuffer, uint bufLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWirelessCtrlChannel(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWirelessDFS(IntPtr handle, ref uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWirelessGuardMode(IntPtr handle, ref uint guard_mode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWirelessLinkRate(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWirelessLog(IntPtr handle, IntPtr pInBuffer, uint bufLen, ref uint retJsonLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWirelessOffSchedule(IntPtr handle, uint wlband, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWirelessTxPower(IntPtr handle, IntPtr infobufptr, uint length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWirelessWPS(IntPtr handle, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetWirelessWPSStatus(IntPtr handle, ref uint status);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_GetXSetting(IntPtr handle, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_LinkInternetStatus(IntPtr handle, IntPtr pbuffer, uint ret_length, ref uint real_length);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_LiveUpdate_CheckResult(IntPtr handle, IntPtr pInBuffer, int bufferLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_LiveUpdate_CheckSecurity(IntPtr handle, ref uint fix_pass);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_LiveUpdate_CheckUpdate(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_LiveUpdate_DoUpgrade(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_LiveUpdate_GetReleaseNote(IntPtr handle, IntPtr pInBuffer, uint bufLen, ref uint outlen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_LiveUpdate_SetFWPath(IntPtr handle, uint apps_sq);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_PLC_GetPhyRate(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_QueryRestartServices(IntPtr handle, ref ulong services);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_RestartService(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SecurityAssessment(IntPtr handle, IntPtr aa, int SMARTSYNC_PATHNAME_MAXLEN);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SendFeedbackMailToFRS(string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_Set_ASUS_EULA(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_Set_TM_EULA(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetAiProtectionFilter(IntPtr handle, uint enable, string ruleForJson);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetAuthChangeLoginAccount(IntPtr handle, string cur_username, string cur_passwd, string new_username, string new_passwd);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetAutoChannelSelDFS(IntPtr handle, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetBandwidthMonitorMode(IntPtr handle, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetBlockAllDeviceState(IntPtr handle, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetChangeLocationCode(IntPtr handle, string langCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetChannelSpec(IntPtr handle, uint band, string chanspec);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetClientListFamilyGroup(IntPtr handle, int action_mode, ref byte str_bytes);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetClientListIcon(IntPtr handle, string mac_address, uint default_icon_type, uint image_type, IntPtr pbuffer, uint image_length, ref uint ret_crcsum);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetClientListName(IntPtr handle, ref byte _String);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetCNBoostModeEnable(IntPtr handle, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetConnDiagRemoteLog(IntPtr handle, uint enable, uint interval_sec);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetDDNSConfig(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetDDNSService(IntPtr handle, int enable, string ddns_hostname);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetDelClientData(IntPtr handle, string client_mac_array);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetDiagnosticLog(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetDiagnosticLogOnce(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetDNSConfig(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetDNSFilterConfig(IntPtr handle, uint filter_enable, uint filter_mode, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetELinkModeDisable(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetEnableBandwidth160M(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetEnableExistWiFiNotice(IntPtr handle, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetEnableNewWiFiNotice(IntPtr handle, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetFeedbackMail(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetFTPAnonymousLogin(IntPtr handle, uint anonymous_enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetFTPService(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetGroupTimeQuotaProfileList(IntPtr handle, ref byte str_bytes);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetGuestWireless(IntPtr handle, uint wlanif_index, uint guestif_index, ref byte pData);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetHighEfficiencyFrame(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetHttpProtocol(IntPtr handle, uint start_all_service, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetHttpWANAccess(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetLANIPTVConfig(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetLANIPTVMovistarConfig(IntPtr handle, uint iptv_lan_con_type, uint wan_type, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetMacFilter(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetMacFilterList(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetMacFilterMode(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetManuallyAssignIP(IntPtr handle, uint enable, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetMediaBridgeModeConfig(IntPtr handle, ref byte byArray);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetNotificationStatus(IntPtr handle, string event_id, string timestamp, uint status);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetNVRAM(IntPtr handle, string jsonBuffer, string actionMode, uint prepare_services);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetOAuthBindingData(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetOpenNATList(IntPtr handle, uint enable, ref byte tempBuf);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetOperationMode(IntPtr handle, uint mode, ref byte _String);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetParamsDebugTest(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetParentalControl(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetParentalControlReward(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetPortForward(IntPtr handle, uint enable, string ruleForJson);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetPPTPServer(IntPtr handle, uint enable_vpn_server, uint enable_pptp_server, string clientList);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetQoS(IntPtr handle, uint enable, uint qos_type);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetQoSAdaptive(IntPtr handle, uint adaptive_type, uint upload_bandwidth, uint download_bandwidth, string customPrio_JsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetQoSBandwidthLimiter(IntPtr handle, string rule);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetQOSGeForceNowState(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetQOSGeForceNowUpnpState(IntPtr handle, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetQOSMobileDevModeClientList(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetQOSMobileGameModeClientList(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetQoSServiceROGFirst(IntPtr handle, string clientMac, uint state);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetQoSTraditional(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetRebootSchedule(IntPtr handle, uint enable, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetRepeaterConfig(IntPtr handle, ref byte _String);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetRoamingAssist(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetSambaService(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetSecurity(IntPtr handle, string json);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetServiceNoticeState(IntPtr handle, string event_id, uint act_bit_operation, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetSmartConnect(IntPtr handle, uint type);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetTelnet(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetTimeZoneInfo(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetTrafficAnalyze(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetVPNIGConfig(IntPtr handle, uint enable, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetVPNServ_EnableIGGuest(string jsonBuffer, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetVPNServ_IGGuestConfig(IntPtr handle, int enable, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetVPNServ_IPSECClientList(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWakeOnLanList(IntPtr handle, string ruleForJson);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWanDHCP(IntPtr handle, uint wanif_index, string DNS1IP, string DNS2IP);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWanMACAddress(IntPtr handle, uint wanif_index, string MACAddress);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWanPPPoE(IntPtr handle, uint wanif_index, string pppoe_account, string pppoe_password);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWanPPTPL2TP(IntPtr handle, uint wanif_index, string ServerName, uint EnableDHCP, string IPAddress, string IPMask, string GatewayIP, uint EnableDNS, string DNS1IP, string DNS2IP, string PPPOE_Account, string PPPOE_Password);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWANRealIPReDetect(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWanStaticIP(IntPtr handle, uint wanif_index, string IPAddress, string IPMask, string GatewayIP, string DNS1IP, string DNS2IP);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWanType(IntPtr handle, uint wanif_index, uint wan_type);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWanUpDown(IntPtr handle, uint wanif_index, uint flag);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWebdavService(IntPtr handle, int enable_aidisk, int enable_smartaccess, int webdav_protocols_type);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWirelessConfig(IntPtr handle, ref byte tmpFilter);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWirelessDFS(IntPtr handle, uint enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWirelessGuardMode(IntPtr handle, uint guard_mode);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWirelessOffSchedule(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWirelessTxPower(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SetWirelessWPS(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_StartAPList(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_StartSingleService(IntPtr handle, ulong service);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_StartWanDetect(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_StartWirelessWPS(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_Syslog_Download(IntPtr handle, string filename, FileTransferProgressCallback syslogDownloadProgressCB);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_SystemReboot(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_TotalWanIf(IntPtr handle, IntPtr pInBuffer, int bufferLength, ref uint total);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_TotalWirelessIf(IntPtr handle, IntPtr pInBuffer, int bufferLength, ref uint total);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_UpdateClientList(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_UpdateNetworkMap(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_UpdateVPNClient(IntPtr handle, uint type, uint index, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_UploadOpenVPNProfile(IntPtr handle, uint index, string filename);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_USBEject(IntPtr handle, string node);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_USBInfo(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_USBIsExist(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_RT_WOL(IntPtr handle, string mac_address);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_SetRoamingAssist(IntPtr handle, int band, int rssi);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_SetupClientMode(IntPtr handle, IntPtr ptr_pap0, IntPtr ptr_pap1, string new_username, string new_password);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUT_SetupRepeater(IntPtr handle, IntPtr ptr_pap0, IntPtr ptr_pap1, IntPtr ptr_ap0, IntPtr ptr_ap1, string new_username, string new_password);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_Authorization(IntPtr handle, string userid, string passwd);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_AuthorizationExt(IntPtr handle, string userid, string passwd, ref byte auth_base);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_AuthorizationWithToken(IntPtr handle, string jsonBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_ConnectTimeout(IntPtr handle, uint timeout_sec);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern void DUTUtil_Debug(int enable);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern void DUTUtil_FreeHandle(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_GetHeaderInfo(IntPtr handle, IntPtr infobufptr, uint length, ref uint pdwFlag);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_GetLastError(IntPtr handle, ref int dut_result_code, ref int curl_result_code, ref int dut_set_status_code);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern IntPtr DUTUtil_GetUserData(IntPtr handle);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_HostAddress(IntPtr handle, string HostIP, uint HostPort, uint ProtocolType);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_HTTPTrack(IntPtr handle, uint bufferLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_HTTPTrackEvent(IntPtr handle, HTTPTrackCallback httpTrackCB);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern uint DUTUtil_InetAtoN(string inaddr);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern IntPtr DUTUtil_InetNtoA(uint inaddr, IntPtr aa);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_InfosvDiscover(uint waitfor_msec, IntPtr infobufptr, uint length, ref uint pdwFlag);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_InfosvDiscoverBySubnet(uint waitfor_msec, uint transmits, string broadcast_ip, IntPtr infobufptr, uint length, ref uint pdwFlag);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_InfosvDiscovers(uint waitfor_msec, uint transmits, IntPtr infobufptr, uint length, ref uint pdwFlag);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern IntPtr DUTUtil_Init(string hostIP, int hostPort, int protocolType, IntPtr userData);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern uint DUTUtil_IsJsonValid(string json);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern IntPtr DUTUtil_LibVersionText();
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_LoginRemainingLockTime(IntPtr handle, IntPtr buffer, uint maxBufferLen, ref uint pretJsonBufferLen);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_RT_GetAiHomeAPILevel(string HostIP, uint HostPort, uint ProtocolType, uint timeout_sec, ref byte retLevel);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_RT_GetHttpdAiHomeVer(string HostIP, uint HostPort, uint ProtocolType, uint timeout_sec, ref byte retVer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_RT_GetImagePath(string HostIP, uint HostPort, uint ProtocolType, uint timeout_sec, IntPtr pInBuffer, int bufferLength);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_RT_GetInfo(string HostIP, uint HostPort, uint ProtocolType, uint timeout_sec, IntPtr pInBuffer);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_SetCAInfoPath(IntPtr handle, string ca_info_path);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern void DUTUtil_SetLogCallbackFunction(LogCallbackFunction logCallbackFunctionCB);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_SetMessageLogPath(string log_path);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern int DUTUtil_SetUserData(IntPtr handle, IntPtr userdata);
+
+            [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+            public static extern IntPtr DUTUtil_StrError(int code);
+        }
+
+        public enum ErrorCode
+        {
+            API_ERROR_CODE_PARAM_INVALID = DUT_RESULT.DUT_RESULT_INVALID_VALUE,
+            API_ERROR_CODE_INVALID = DUT_RESULT.DUT_RESULT_FAILED,
+            API_ERROR_CODE_SUCCESS = DUT_RESULT.DUT_RESULT_SUCCESS
         }
 
         /// <summary>
@@ -684,6 +1919,13 @@ namespace SelnoNia
             public HWCTRL_INFO          hw;
             public SWCTRL_INFO          sw;
         };
+
+        [StructLayout(LayoutKind.Sequential, Pack = 1)]
+        public struct WEBDAV_INFO
+        {
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+            public byte[]               Reserved;
+        }
 
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         public struct HWCTRL_INFO
