@@ -4,13 +4,11 @@ using Router.CustomControls;
 using Router.LocalValus;
 using Router.Log;
 using Router.Managers;
-using Router.ParentalCtls;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
-using Router.Tools;
 
 namespace Router
 {

@@ -13,7 +13,6 @@ using System.ComponentModel.Composition;
 using Router.LocalValus;
 using Router.Log;
 using Router.Properties;
-using ASUSPluginInterface.CustomControls.NotifyBox;
 using SelnoNia;
 using ASUSPluginInterface.CustomControls.LoadingView;
 using System.Globalization;
@@ -61,7 +60,7 @@ namespace Router
         public static string g_AdvanceHttpsWebSetUrl = "https://gateway.example/Advanced_Wireless_Content.asp:8443";
         public static string g_AdvanceHttpQosSetUrl = "http://gateway.example/QoS_EZQoS.asp";
         public static string g_AdvanceHttpsQosSetUrl = "https://gateway.example/QoS_EZQoS.asp:8443";
-        public RCSupport g_RCSupport = null;
+        public RCSupport g_RCSupport;
         private int LoadingUIShowCount = 0;
         private ApplyFailInform ApplyFailDlg = null;
         public RecnctWifiStatueChangeDelegate RecntWifiResultEvent = null;
@@ -1002,7 +1001,7 @@ namespace Router
                     app_get_Info = new DUTUtil.APP_GET_INFO();
                     // The call waits up to g_GetInforTimerOut, which is 10000 ms. A return value
                     // of 0 is the only value treated as online.
-                    rUint = DUTUtil.RT_getInfo(strIp, port, protocalType, MainPage.g_GetInforTimerOut, out app_get_Info);
+                    rUint = DUTUtil.RT_getInfo(strIp, port, protocalType, MainPage.g_GetInforTimerOut, ref app_get_Info);
 
                     // A nonzero return is always logged; successful calls are logged only when
                     // g_PrintAPIInfor is set. .Wait() keeps the log write inside this worker task.

@@ -61,6 +61,35 @@ namespace Router
         public string Result;
     }
 
+    public struct IntResultInfor
+    {
+        public ResultInfor retInfo;
+        public int Result;
+    }
+
+    /// <summary>
+    /// util holds the logged-in session when IsSucceed is true.
+    /// </summary>
+    public struct LoginResultInfo
+    {
+        public ResultInfor retInfo;
+        public SelnoNia.DUTUtil util;
+    }
+
+    public struct APPGETINFORetInfo
+    {
+        public ResultInfor retInfo;
+        public SelnoNia.DUTUtil.APP_GET_INFO appGetInfor;
+    }
+
+    /// <summary>
+    /// Whether the router shown on the info page is online.
+    /// </summary>
+    public struct RouterDtCls
+    {
+        public bool isOnline;
+    }
+
     /// <summary>
     /// Pairs the outcome of a feature query with the flags it returned.
     /// </summary>

@@ -18,4 +18,21 @@ namespace Router
         /// </summary>
         public string PSK;          //65 chars or 8 to 63 ASCII ch
     }
+
+    enum ENUM_AUTHIRIZATION
+    {
+        OpenSystem = 0,
+        PSK = 1,
+        WPA1X = 2,
+        WPA2X = 3,
+        _8021X = 4,
+    }
+
+    enum ENUM_WPA_Crypto
+    {
+        None = 0,
+        TKIP = 1,
+        AES = 2,
+        TKIPandAES = 3,
+    }
 }

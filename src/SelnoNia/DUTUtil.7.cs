@@ -2031,8 +2031,8 @@ namespace SelnoNia
             /// </summary>
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64 + 2 + 1 + 1)]
             public string               wpakey;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 118 + 2 + 8)]
-            public string[]             wepkey;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 118 + 2 + 8)]
+            public byte[]               wepkey;
         }
 
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -2052,7 +2052,7 @@ namespace SelnoNia
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64 + 2 + 1 + 1)]
             public string               wpakey;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 118 + 2 + 8)]
-            public string[]             wepkey;
+            public byte[]               wepkey;
         }
 
         /// <summary>

@@ -209,21 +209,14 @@ namespace SelnoNia
         /// Convert network address (inet_ntoa)
         /// </summary>
         /// <param name="inaddr">network address (e.g. 0x2134c764 -> 100.199.52.33)</param>
-        /// <returns>IP string pointer</returns>
+        /// <returns>IP string pointer; the caller frees it with Marshal.FreeHGlobal</returns>
         public static IntPtr inetNtoA(uint inaddr)
         {
             int length = 16;
             IntPtr aa = Marshal.AllocHGlobal(length);
-            try
-            {
-                // Clear memory
-                RtlZeroMemory(aa, length);
-                aa = DUTUtil.NativeMethods.DUTUtil_InetNtoA(inaddr, aa);
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(aa);
-            }
+            // Clear memory
+            RtlZeroMemory(aa, length);
+            aa = DUTUtil.NativeMethods.DUTUtil_InetNtoA(inaddr, aa);
             return aa;
         }
 
@@ -444,9 +437,9 @@ namespace SelnoNia
         /// <summary>
         /// Set callback function to recieve main library messages.
         /// </summary>
-        public static void setLogCallbackFunction()
+        public void setLogCallbackFunction()
         {
-            DUTUtil.NativeMethods.DUTUtil_SetLogCallbackFunction(new DUTUtil().logCallbackFunctionCB);
+            DUTUtil.NativeMethods.DUTUtil_SetLogCallbackFunction(this.logCallbackFunctionCB);
         }
         #endregion Common
 
@@ -629,7 +622,7 @@ namespace SelnoNia
                 {
                     for (int i = 0; i < result_cnt; i++)
                     {
-                        IntPtr current_ptr = new IntPtr((uint)(int)ptr + ((uint)Marshal.SizeOf(typeof(SCANRESULT_INFO)) * i));
+                        IntPtr current_ptr = IntPtr.Add(ptr, Marshal.SizeOf(typeof(SCANRESULT_INFO)) * i);
                         ap_list[i] = (SCANRESULT_INFO)Marshal.PtrToStructure(current_ptr, typeof(SCANRESULT_INFO));
                         result.Add(ap_list[i]);
                     }

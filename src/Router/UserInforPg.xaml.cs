@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+
+namespace Router
+{
+    /// <summary>
+    /// Shows the router account it is given: an RtBasicInfo's router name and user name.
+    /// </summary>
+    public partial class UserInforPg : Page
+    {
+        public UserInforPg(object dataContext)
+        {
+            InitializeComponent();
+            RtBasicInfo rtInfo = (RtBasicInfo)dataContext;
+            RtName.Text = string.Format(Properties.Resources.RouterName, rtInfo.RtName);
+            UserName.Text = string.Format(Properties.Resources.UserName, rtInfo.UserName);
+        }
+    }
+}
