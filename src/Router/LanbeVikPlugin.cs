@@ -108,23 +108,32 @@ namespace Router
                 {
                     // The panel is created once and cached, so later requests get the same control
                     // and its state.
-                    if (LanbeVikUserControl.Instance == null)
+                    if (MainPage.g_MainInstance == null)
                     {
 
                         // WPF controls must be created on the UI thread, so construction is
                         // marshalled through the application dispatcher even when the host calls
                         // from another thread.
                         return Application.Current.Dispatcher.Invoke(
-                            new Func<LanbeVikUserControl>(() =>
+                            new Func<MainPage>(() =>
                             {
-                                LanbeVikUserControl.Instance = new LanbeVikUserControl();
-                                return LanbeVikUserControl.Instance;
+                                MainPage page = new MainPage();
+                                // The panel's requests (BI events, navigation) go on to the host
+                                // as JObject; the host's reply comes back to the panel as text.
+                                page.EventRequestPluginData += (id, path, json, receive) =>
+                                    RequestPluginData(path, JObject.Parse(json), (fromId, reply) => receive?.Invoke(fromId, reply.ToString()));
+                                page.Initial();
+                                // Language and theme the host sent before asking for the panel.
+                                if (CurrentLanguage != "")
+                                    page.LanguageChangeCallback(this, "," + CurrentLanguage);
+                                page.UIThemeChangeCallback(0, ThemeId);
+                                return page;
                             }
                         ));
                     }
                     else
                     {
-                        return LanbeVikUserControl.Instance;
+                        return MainPage.g_MainInstance;
                     }
                 }
 
@@ -150,6 +159,7 @@ namespace Router
         {
             try
             {
+                MainPage.g_MainInstance?.LanguageChangeCallback(sender, languageCode);
                 // Cases are tried in order, so a value holding several comma-prefixed cultures
                 // takes the first listed match; for example one holding both ",ar-SA" and ",en-US"
                 // resolves to Arabic.
@@ -463,12 +473,8 @@ namespace Router
                 this.ThemeId = theme;
 
                 ChanageCurrentTheme(theme);
-                // The panel may not exist yet; it then picks up currentThemeStyleUri when it is
-                // created.
-                if (LanbeVikUserControl.Instance != null)
-                {
-                    LanbeVikUserControl.Instance.themeChangedEventHandler(this, new ThemeChangedEventArgs(style, theme));
-                }
+                // The panel may not exist yet; it then picks up ThemeId when it is created.
+                MainPage.g_MainInstance?.UIThemeChangeCallback(style, theme);
 
             }
             catch (Exception ex)
