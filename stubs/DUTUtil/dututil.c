@@ -14,13 +14,15 @@
  *   <key>                                 a setting: the function name without its first _Get/_Set word
  *                                         (DUT_RT_GetLEDGScheme, DUT_RT_SetLEDGScheme -> DUT_RT_LEDGScheme;
  *                                         a name without Get/Set is its own key, e.g. DUT_RT_USBInfo)
- *   <key>.<param>                         a getter's ref scalar output (number, 0 if missing) and the
- *                                         setter input stored for it
+ *   <key>.<param>                         a getter's ref scalar output (number, 0 if missing; a getter
+ *                                         with nothing else to return answers -32 when all are missing)
+ *                                         and the setter input stored for it
  *   last_action                           the last action done (reboot, WOL, ...)
  *   ap.<n>.<field>                        site survey records (SCANRESULT_INFO field names, plus ap.<n>.key,
  *                                         the passphrase CheckPAPAuth and SetupRepeater compare with)
- * A getter returns what the file holds (-32 when missing), a setter writes its input back, an action
- * records itself in last_action. Calls through a handle need the handle's address to match the file
+ * A getter returns what the file holds (-32 when missing), a setter writes its input back (its text
+ * under <key>, or a JSON object of all inputs when it takes several texts and none is the JSON), an
+ * action also records itself in last_action. Calls through a handle need the handle's address to match the file
  * (-9) and a login (-25), except the session calls. File contents stored by transfers use \n, \r, \t,
  * \\ and \xHH escapes; client icons are stored as hex.
  *
@@ -86,6 +88,7 @@ static void rf_push(RF *f, char *k, char *v)
 static RF *rf_parse(const char *data)
 {
     RF *f = calloc(1, sizeof *f);
+    if (!strncmp(data, "\xEF\xBB\xBF", 3)) data += 3;   /* UTF-8 BOM */
     for (const char *s = data; *s;) {
         const char *e = strchr(s, '\n'); size_t n = e ? (size_t)(e - s) : strlen(s);
         char *l = strndup(s, n); s += n + (e != NULL);
