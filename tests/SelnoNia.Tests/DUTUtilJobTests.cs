@@ -50,18 +50,18 @@ namespace SelnoNia.Tests
         [Fact]
         public void Job2_FindRouter_ByAddressAndByDiscovery()
         {
-            using var router = new RouterFile("ProductID=RT-AX58U", "LabelMac=04:D4:C4:12:34:56", "ExtendNo=50510-g6a4e3b6",
+            using var router = new RouterFile("ProductID=LV-AX58", "LabelMac=04:D4:C4:12:34:56", "ExtendNo=50510-g6a4e3b6",
                 "RtInfo=0x486030B0", "FirmwareVersion=3.0.0.4", "SSID=Home", "NetMask=255.255.255.0",
                 "MacAddress=04:D4:C4:12:34:57", "AppHttpPort=9999", "AiHOMEAPILevel=5",
-                "DUTUtil_RT_ImagePath={\"image\":\"/images/RT-AX58U.png\"}",
+                "DUTUtil_RT_ImagePath={\"image\":\"/images/LV-AX58.png\"}",
                 "DUTUtil_RT_AiHomeAPILevel.retLevel=7", "DUTUtil_RT_HttpdAiHomeVer.retVer=2");
 
             var info = new DUTUtil.APP_GET_INFO();
             Assert.Equal(0, DUTUtil.RT_getInfo(Ip, Port, Http, 3, ref info));
-            Assert.Equal(("RT-AX58U", "04:D4:C4:12:34:56", "50510-g6a4e3b6", 0x486030B0u),
+            Assert.Equal(("LV-AX58", "04:D4:C4:12:34:56", "50510-g6a4e3b6", 0x486030B0u),
                 (info.ProductID, info.LabelMac, info.ExtendNo, info.RtInfo));
             var pkt = info.DutPktGetInfo.pkt_get_info;
-            Assert.Equal(("3.0.0.4", "Home", "RT-AX58U"), (pkt.FirmwareVersion, pkt.SSID, pkt.ProductID));
+            Assert.Equal(("3.0.0.4", "Home", "LV-AX58"), (pkt.FirmwareVersion, pkt.SSID, pkt.ProductID));
             Assert.Equal(new byte[] { 0x04, 0xD4, 0xC4, 0x12, 0x34, 0x57 }, pkt.MacAddress);
             Assert.Equal(DUTUtil.inetAtoN(Ip), info.DutPktGetInfo.ip);
             var storage = info.DutPktGetInfo.storage_info;
@@ -69,7 +69,7 @@ namespace SelnoNia.Tests
 
             string image = null;
             Assert.Equal(0, DUTUtil.RT_getImagePath(Ip, Port, Http, 3, ref image));
-            Assert.Equal("{\"image\":\"/images/RT-AX58U.png\"}", image);
+            Assert.Equal("{\"image\":\"/images/LV-AX58.png\"}", image);
             byte level = 0, version = 0;
             Assert.Equal(0, DUTUtil.RT_getAiHomeAPILevel(Ip, Port, Http, 3, ref level));
             Assert.Equal(0, DUTUtil.RT_getHttpdAiHomeVer(Ip, Port, Http, 3, ref version));
@@ -77,13 +77,13 @@ namespace SelnoNia.Tests
 
             string found = null;
             Assert.Equal(0, DUTUtil.infosvDiscover(100, ref found));
-            Assert.Contains("\"ProductID\":\"RT-AX58U\"", found);
+            Assert.Contains("\"ProductID\":\"LV-AX58\"", found);
             found = null;
             Assert.Equal(0, DUTUtil.infosvDiscovers(100, 3, ref found));
             Assert.Contains("\"LabelMac\":\"04:D4:C4:12:34:56\"", found);
             found = null;
             Assert.Equal(0, DUTUtil.infosvDiscoverBySubnet(100, 2, "192.168.50.255", ref found));
-            Assert.Contains("\"ProductID\":\"RT-AX58U\"", found);
+            Assert.Contains("\"ProductID\":\"LV-AX58\"", found);
             Assert.Equal(0, DUTUtil.infosvDiscoverBySubnet(100, 2, "10.0.0.255", ref found));
             Assert.Equal("[]", found);
         }
@@ -173,11 +173,11 @@ namespace SelnoNia.Tests
             Assert.Equal("{\"scheme\":1}", router["DUT_RT_LEDGScheme"]);
             Assert.Equal(1.0, progress.Last());
 
-            string firmware = router.Local("RT-AX58U_3.0.0.4.trx");
+            string firmware = router.Local("LV-AX58_3.0.0.4.trx");
             File.WriteAllBytes(firmware, new byte[10000]);
             progress.Clear();
             Assert.Equal(0, dut.RT_firmwareUpgrade(firmware, 60));
-            Assert.Equal(("RT-AX58U_3.0.0.4.trx", "10000"), (router["DUT_RT_FirmwareUpgrade"], router["DUT_RT_FirmwareUpgrade.size"]));
+            Assert.Equal(("LV-AX58_3.0.0.4.trx", "10000"), (router["DUT_RT_FirmwareUpgrade"], router["DUT_RT_FirmwareUpgrade.size"]));
             Assert.Equal(new[] { 0, 4096 / 10000.0, 8192 / 10000.0, 1 }, progress);
 
             Assert.Equal(0, dut.RT_syslog_Download(syslog));

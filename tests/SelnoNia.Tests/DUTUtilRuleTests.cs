@@ -122,7 +122,7 @@ namespace SelnoNia.Tests
         [Fact]
         public void RouterRefusals_ComeBackAsTheLibraryCodes()
         {
-            using var router = new RouterFile("token=t0k3n", "ProductID=RT-AX58U");
+            using var router = new RouterFile("token=t0k3n", "ProductID=LV-AX58");
             var dut = new DUTUtil();
             int code = 0, curl = 0, status = 0;
 
