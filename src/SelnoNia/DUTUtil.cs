@@ -168,6 +168,11 @@ namespace SelnoNia
         private FileTransferProgressCallback firmwareUploadProgressCB = null;
         private FileTransferProgressCallback feedbackLogDownloadProgressCB = null;
         private LogCallbackFunction logCallbackFunctionCB = null;
+        /// <summary>
+        /// The library keeps one log callback for the whole process, so the registered delegate
+        /// (and the instance whose DebugLogCallbackEvent it raises) is held here until replaced.
+        /// </summary>
+        private static LogCallbackFunction registeredLogCallbackCB = null;
         #endregion callback delegate members
 
         #region destructor
@@ -435,11 +440,13 @@ namespace SelnoNia
         }
 
         /// <summary>
-        /// Set callback function to recieve main library messages.
+        /// Set callback function to recieve main library messages through this instance's
+        /// DebugLogCallbackEvent.
         /// </summary>
         public void setLogCallbackFunction()
         {
-            DUTUtil.NativeMethods.DUTUtil_SetLogCallbackFunction(this.logCallbackFunctionCB);
+            registeredLogCallbackCB = this.logCallbackFunctionCB;
+            DUTUtil.NativeMethods.DUTUtil_SetLogCallbackFunction(registeredLogCallbackCB);
         }
         #endregion Common
 

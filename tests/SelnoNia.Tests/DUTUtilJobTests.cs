@@ -275,9 +275,6 @@ namespace SelnoNia.Tests
             Assert.Equal("{\"wl0_user_rssi\":-70}", json);
         }
 
-        /// <summary>The native library keeps the log callback for the whole process; so does this.</summary>
-        static DUTUtil logOwner;
-
         [Fact]
         public void Job9_LibraryUtilities()
         {
@@ -296,7 +293,6 @@ namespace SelnoNia.Tests
             var lines = new List<string>();
             dut.DebugLogCallbackEvent += lines.Add;
             dut.setLogCallbackFunction();
-            logOwner = dut;
             DUTUtil.debug(true);
             DUTUtil.debug(false);
             Assert.Equal(0, DUTUtil.setMessageLogPath(null));
