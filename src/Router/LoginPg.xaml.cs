@@ -89,6 +89,7 @@ namespace Router
                     g_CurRtInfo = RtInforlist[0];
                     this.port.Visibility = Visibility.Visible;
                     this.loginPanel.Visibility = Visibility.Visible;
+                    this.ShowInforPanel.Visibility = Visibility.Collapsed;
                     MainPage.g_MainInstance.SetLoadControlState(Visibility.Collapsed, "");
                     MainPage.g_MainInstance.g_IsCheckASUSRt = false;
                     return;
@@ -188,6 +189,7 @@ namespace Router
                         }
                         else if (result == -9 || result == -13)
                         {
+                            rtinfo.GatewayIp = _gateWayIpList[index];
                             rtinfo.IsPortCorrect = false;
                             rtINfors.Add(rtinfo);
 
@@ -489,7 +491,6 @@ namespace Router
                             MainPage.g_MainInstance.g_RtInfoLst[i].PSW = RtInfo.PSW;
                             MainPage.g_MainInstance.g_RtInfoLst[i].UserName = RtInfo.UserName;
                             MainPage.g_MainInstance.g_RtInfoLst[i].Util = RtInfo.Util;
-                            MainPage.g_MainInstance.g_RtInfoLst[i].RtName = RtInfo.RtName;
                             MainPage.g_MainInstance.g_RtInfoLst[i].DDNS = RtInfo.DDNS;
                             MainPage.g_MainInstance.g_RtInfoLst[i].LabelMac = RtInfo.LabelMac;
                             UpdateLocalLogInfo(MainPage.g_MainInstance.g_RtInfoLst[i]);

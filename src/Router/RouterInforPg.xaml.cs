@@ -15,6 +15,19 @@ namespace Router
         public RouterInforPg()
         {
             InitializeComponent();
+            // Content of the panel's frames does not see the panel's resources, so it takes the theme
+            // itself, and follows the panel's theme changes while it is shown.
+            SetTheme(MainPage.g_ThemeId);
+            MainPage.g_MainInstance.ThemeChangeEvent += SetTheme;
+        }
+
+        private void SetTheme(int theme)
+        {
+            Dispatcher.Invoke(() =>
+            {
+                Resources.MergedDictionaries.Clear();
+                Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/LanbeVik;component/Style/Theme/" + (theme == (int)ThemeType.Dark ? "Dark" : "Light") + ".xaml", UriKind.Relative) });
+            });
         }
 
         private async void Page_Loaded(object sender, RoutedEventArgs e)

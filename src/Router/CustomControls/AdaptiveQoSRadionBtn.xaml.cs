@@ -39,8 +39,7 @@ namespace Router.CustomControls
         public static readonly DependencyProperty ModelNameProperty =
             DependencyProperty.Register(nameof(ModelName), typeof(string), typeof(AdaptiveQoSRadionBtn), new PropertyMetadata(@"ModelName"));
         /// <summary>
-        /// Checked and tab-stop default to false. These properties only hold values; binding them
-        /// to the inner radio button is the job of the markup.
+        /// Checked and tab-stop default to false. The markup binds them to the inner radio button.
         /// </summary>
         public static readonly DependencyProperty RadioButtonIsCheckedProperty =
             DependencyProperty.Register("RadioButtonIsChecked", typeof(bool), typeof(AdaptiveQoSRadionBtn), new PropertyMetadata(false));
