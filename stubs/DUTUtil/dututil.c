@@ -45,10 +45,8 @@
 static pthread_mutex_t mu = PTHREAD_RECURSIVE_MUTEX_INITIALIZER_NP;  /* router file writes */
 static pthread_mutex_t lmu = PTHREAD_MUTEX_INITIALIZER;              /* log settings */
 static LogCB g_logcb;
-static H *g_logowner;
 static char *g_logpath;
 static int g_debug;
-static __thread H *t_last;   /* the handle last used on this thread (owner of a log callback) */
 
 /* ---------- text builder ---------- */
 typedef struct { char *p; size_t n, cap; } SB;
@@ -267,7 +265,7 @@ H *hh(void *p) { H *h = p; return h && h->magic == MAGIC ? h : NULL; }
 int fin(H *h, const char *fn, int r, int talked)
 {
     if (h && h->kind == K_HANDLE) {
-        h->last = r; t_last = h;
+        h->last = r;
         if (talked && h->track && h->tcb) {
             char d[32]; int n = snprintf(d, sizeof d, "result=%d", r);
             h->tcb(h, 0 /* TEXT */, (char *)fn, d, (unsigned)n, h->user);
@@ -380,10 +378,6 @@ EXPORT void DUTUtil_FreeHandle(void *handle)
 {
     H *h = hh(handle);
     if (!h || h->kind != K_HANDLE) return;
-    pthread_mutex_lock(&lmu);
-    if (g_logowner == h) { g_logcb = NULL; g_logowner = NULL; }   /* its delegate goes with it */
-    pthread_mutex_unlock(&lmu);
-    if (t_last == h) t_last = NULL;
     h->magic = 0; free(h->ip); free(h->ca); free(h);
 }
 EXPORT int DUTUtil_HostAddress(void *handle, const char *HostIP, unsigned int HostPort, unsigned int ProtocolType)
@@ -505,7 +499,7 @@ EXPORT int DUTUtil_HTTPTrackEvent(void *handle, TrackCB httpTrackCB)
 EXPORT void DUTUtil_SetLogCallbackFunction(LogCB logCallbackFunctionCB)
 {
     pthread_mutex_lock(&lmu);
-    g_logcb = logCallbackFunctionCB; g_logowner = logCallbackFunctionCB ? t_last : NULL;
+    g_logcb = logCallbackFunctionCB;
     pthread_mutex_unlock(&lmu);
     logline("%s", __func__);
 }
