@@ -15,8 +15,7 @@ namespace Router
         public ApplyFailInform(int errCode)
         {
             InitializeComponent();
-            // Content of the panel's frames does not see the panel's resources, so it takes the theme itself.
-            Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/LanbeVik;component/Style/Theme/" + (MainPage.g_ThemeId == (int)ThemeType.Dark ? "Dark" : "Light") + ".xaml", UriKind.Relative) });
+            Resources.MergedDictionaries.Add(ThemeDictionary.For(MainPage.g_ThemeId));
             Message.Text = string.Format(Properties.Resources.ApplyFail, errCode);
             OkBtn.Content = Properties.Resources.OK;
         }

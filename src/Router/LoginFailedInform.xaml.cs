@@ -14,8 +14,7 @@ namespace Router
         public LoginFailedInform(int loginFailInt = 0)
         {
             InitializeComponent();
-            // Content of the panel's frames does not see the panel's resources, so it takes the theme itself.
-            Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/LanbeVik;component/Style/Theme/" + (MainPage.g_ThemeId == (int)ThemeType.Dark ? "Dark" : "Light") + ".xaml", UriKind.Relative) });
+            Resources.MergedDictionaries.Add(ThemeDictionary.For(MainPage.g_ThemeId));
             Message.Text = Properties.Resources.LoginFailed;
             if (loginFailInt != 0)
                 Message.Text += " (" + loginFailInt + ")";

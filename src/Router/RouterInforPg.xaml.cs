@@ -19,6 +19,8 @@ namespace Router
             // itself, and follows the panel's theme changes while it is shown.
             SetTheme(MainPage.g_ThemeId);
             MainPage.g_MainInstance.ThemeChangeEvent += SetTheme;
+            // Each visit builds a new page, so the one that leaves stops following the theme.
+            Unloaded += (s, e) => MainPage.g_MainInstance.ThemeChangeEvent -= SetTheme;
         }
 
         private void SetTheme(int theme)
@@ -26,7 +28,7 @@ namespace Router
             Dispatcher.Invoke(() =>
             {
                 Resources.MergedDictionaries.Clear();
-                Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/LanbeVik;component/Style/Theme/" + (theme == (int)ThemeType.Dark ? "Dark" : "Light") + ".xaml", UriKind.Relative) });
+                Resources.MergedDictionaries.Add(ThemeDictionary.For(theme));
             });
         }
 
