@@ -20,6 +20,8 @@
  *   last_action                           the last action done (reboot, WOL, ...)
  *   ap.<n>.<field>                        site survey records (SCANRESULT_INFO field names, plus ap.<n>.key,
  *                                         the passphrase CheckPAPAuth and SetupRepeater compare with)
+ * A text output given a NULL buffer answers its needed length (a size query, 0); a non-null buffer too
+ * small for it, even of length 0, is DUT_RESULT_BUFFER_TOO_SMALL with the needed length.
  * A getter returns what the file holds (-32 when missing), a setter writes its input back (its text
  * under <key>, or a JSON object of all inputs when it takes several texts and none is the JSON), an
  * action also records itself in last_action. Calls through a handle need the handle's address to match the file
@@ -196,7 +198,7 @@ static int put_text(const char *v, char *buf, long len, unsigned *need, int hasn
 {
     size_t n = strlen(v) + 1;
     if (need) *need = (unsigned)n;
-    if (hasneed && (!buf || len <= 0)) return 0;          /* size query */
+    if (hasneed && !buf) return 0;                       /* size query: NULL buffer only */
     if (!buf || len <= 0 || (size_t)len < n) return R_TOOSMALL;
     memcpy(buf, v, n);
     return 0;

@@ -55,15 +55,16 @@ namespace SelnoNia.Tests
         {
             string big = Json(20000), small = "{}";
             using var router = new RouterFile("DUT_RT_USBInfo=" + big, "DUT_RT_WakeOnLanList=" + small,
-                "DUT_Hive_NetworkTopology=" + big, "DUT_RT_PortForward=" + big, "DUT_RT_PortForward.enable=1");
+                "DUT_Hive_NetworkTopology=" + big, "DUT_RT_PortForward=" + big, "DUT_RT_PortForward.enable=1", "DUT_RT_NVRAM=" + small);
             var dut = Login();
-            string usb = null, wol = null, topology = null, rules = null;
+            string usb = null, wol = null, topology = null, rules = null, nvram = null;
             uint enable = 0;
             Assert.Equal(0, dut.RT_usbInfo(ref usb));
             Assert.Equal(0, dut.RT_getWakeOnLanList(ref wol));
             Assert.Equal(0, dut.Hive_getNetworkTopology(ref topology));
             Assert.Equal(0, dut.RT_getPortForward(ref enable, ref rules));
-            Assert.Equal((big, small, big, big, 1u), (usb, wol, topology, rules, enable));
+            Assert.Equal(0, dut.RT_getNVRAM("lan_ipaddr", ref nvram));
+            Assert.Equal((big, small, big, big, 1u, small), (usb, wol, topology, rules, enable, nvram));
         }
 
         [Fact]
