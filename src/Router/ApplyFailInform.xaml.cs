@@ -16,6 +16,7 @@ namespace Router
         {
             InitializeComponent();
             Resources.MergedDictionaries.Add(ThemeDictionary.For(MainPage.g_ThemeId));
+            FlowDirection = MainPage.g_FlowDirect;
             Message.Text = string.Format(Properties.Resources.ApplyFail, errCode);
             OkBtn.Content = Properties.Resources.OK;
         }

@@ -15,6 +15,7 @@ namespace Router
         {
             InitializeComponent();
             Resources.MergedDictionaries.Add(ThemeDictionary.For(MainPage.g_ThemeId));
+            FlowDirection = MainPage.g_FlowDirect;
             Message.Text = Properties.Resources.LoginFailed;
             if (loginFailInt != 0)
                 Message.Text += " (" + loginFailInt + ")";

@@ -26,6 +26,7 @@ namespace Router
             InitializeComponent();
             MainPage.g_MainInstance.ThemeChangeEvent += G_MainInstance_ThemeChangeEvent;
             G_MainInstance_ThemeChangeEvent(MainPage.g_ThemeId);
+            FlowDirection = MainPage.g_FlowDirect;
         }
 
         private async void Page_Loaded(object sender, RoutedEventArgs e)
@@ -509,6 +510,7 @@ namespace Router
                                 if (appGetInforRetInfo.retInfo.IsSucceed)
                                 {
                                     g_CurRtInfo.AppGetInfor = appGetInforRetInfo.appGetInfor;
+                                    RtInfo.LabelMac = appGetInforRetInfo.appGetInfor.LabelMac;
                                     RtInfo.RtName = appGetInforRetInfo.appGetInfor.ExtendNo;
                                     RtInfo.ProductId = appGetInforRetInfo.appGetInfor.DutPktGetInfo.pkt_get_info.ProductID;
                                 }

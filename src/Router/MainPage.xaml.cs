@@ -1027,9 +1027,9 @@ namespace Router
         {
             try
             {
-                // MainFrame is disabled while a dialog is visible, so the page underneath cannot
-                // be clicked.
-                if (DlgFrame.Visibility == Visibility.Visible)
+                // MainFrame is disabled while a dialog or the loading overlay is visible, so the page
+                // underneath cannot be clicked.
+                if (LoadGrid.Visibility == Visibility.Visible || DlgFrame.Visibility == Visibility.Visible)
                 {
                     this.MainFrame.IsEnabled = false;
                 }
@@ -1049,9 +1049,9 @@ namespace Router
         {
             try
             {
-                // The loading overlay also toggles IsEnabled. Hiding either the overlay or a
-                // dialog re-enables MainFrame even if the other one is still visible.
-                if (LoadGrid.Visibility == Visibility.Visible)
+                // The loading overlay also toggles IsEnabled. MainFrame is re-enabled only once
+                // neither the overlay nor a dialog is visible.
+                if (LoadGrid.Visibility == Visibility.Visible || DlgFrame.Visibility == Visibility.Visible)
                 {
                     this.MainFrame.IsEnabled = false;
                 }

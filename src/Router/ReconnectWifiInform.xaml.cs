@@ -16,6 +16,7 @@ namespace Router
         {
             InitializeComponent();
             Resources.MergedDictionaries.Add(ThemeDictionary.For(MainPage.g_ThemeId));
+            FlowDirection = MainPage.g_FlowDirect;
             Message.Text = Properties.Resources.ReconnectWifi;
             OkBtn.Content = Properties.Resources.OK;
             CancelBtn.Content = Properties.Resources.Cancel;

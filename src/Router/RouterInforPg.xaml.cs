@@ -15,11 +15,9 @@ namespace Router
         public RouterInforPg()
         {
             InitializeComponent();
-            // Content of the panel's frames does not see the panel's resources, so it takes the theme
-            // itself, and follows the panel's theme changes while it is shown.
-            SetTheme(MainPage.g_ThemeId);
-            MainPage.g_MainInstance.ThemeChangeEvent += SetTheme;
-            // Each visit builds a new page, so the one that leaves stops following the theme.
+            // Content of the panel's frames does not see the panel's resources or flow direction, so it
+            // takes them itself, and follows the panel's theme changes while it is loaded.
+            FlowDirection = MainPage.g_FlowDirect;
             Unloaded += (s, e) => MainPage.g_MainInstance.ThemeChangeEvent -= SetTheme;
         }
 
@@ -36,6 +34,8 @@ namespace Router
         {
             try
             {
+                SetTheme(MainPage.g_ThemeId);
+                MainPage.g_MainInstance.ThemeChangeEvent += SetTheme;
                 RtBasicInfo rtInfo = MainPage.g_MainInstance.g_RtInfoLst.FirstOrDefault(rt => rt.IsOnline);
                 if (rtInfo == null)
                     return;

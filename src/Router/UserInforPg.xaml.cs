@@ -11,6 +11,7 @@ namespace Router
         {
             InitializeComponent();
             Resources.MergedDictionaries.Add(ThemeDictionary.For(MainPage.g_ThemeId));
+            FlowDirection = MainPage.g_FlowDirect;
             RtBasicInfo rtInfo = (RtBasicInfo)dataContext;
             RtName.Text = string.Format(Properties.Resources.RouterName, rtInfo.RtName);
             UserName.Text = string.Format(Properties.Resources.UserName, rtInfo.UserName);
