@@ -236,22 +236,27 @@ namespace Router
             List<string> ips = new List<string>();
             try
             {
-                ManagementObjectSearcher query = new ManagementObjectSearcher("Select * from Win32_NetworkAdapterConfiguration where IPEnabled=True");
-                ManagementObjectCollection queryCollection = query.Get();
-                foreach (ManagementObject mo in queryCollection)
+                using (ManagementObjectSearcher query = new ManagementObjectSearcher("Select * from Win32_NetworkAdapterConfiguration where IPEnabled=True"))
+                using (ManagementObjectCollection queryCollection = query.Get())
                 {
-                    mo.Get();
-                    if (mo["DefaultIPGateway"] != null)
+                    foreach (ManagementObject mo in queryCollection)
                     {
-                        try
+                        using (mo)
                         {
-                            String[] defaultGatway = mo["DefaultIPGateway"] as String[];
-                            if(defaultGatway.Length>0)
-                                ips.Add(defaultGatway[0]);
-                        }
-                        catch
-                        {
+                            mo.Get();
+                            if (mo["DefaultIPGateway"] != null)
+                            {
+                                try
+                                {
+                                    String[] defaultGatway = mo["DefaultIPGateway"] as String[];
+                                    if(defaultGatway.Length>0)
+                                        ips.Add(defaultGatway[0]);
+                                }
+                                catch
+                                {
 
+                                }
+                            }
                         }
                     }
                 }
@@ -454,7 +459,14 @@ namespace Router
                 MainPage.g_MainInstance.SendBI(BI.Event.Defines.BI_SUBJECTS.MYASUS_ASUSONE, "ROUTER_LOGIN", BI.Event.Defines.BI_PAGES.MYASUS_ASUSONE_ROUTER, BI.Event.Defines.BI_BEHAVIOR.Click, 1);
                 if(this.port.Visibility == Visibility.Visible)
                 {
-                    g_CurRtInfo.Port = uint.Parse(this.port.Text);
+                    uint inputPort;
+                    if (!uint.TryParse(this.port.Text, out inputPort))
+                    {
+                        MainPage.g_MainInstance.ShowLoginFaileDlg();
+                        MainPage.g_MainInstance.SetLoadControlState(Visibility.Collapsed, "");
+                        return;
+                    }
+                    g_CurRtInfo.Port = inputPort;
                     if (g_CurRtInfo.Port == 80)
                     {
                         g_CurRtInfo.ProtocolType = 0;

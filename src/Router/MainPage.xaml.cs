@@ -57,9 +57,9 @@ namespace Router
         public static uint g_DefaulPort = 8443;
 
         public static string g_AdvanceHttpWebSetUrl = "http://gateway.example/Advanced_Wireless_Content.asp";
-        public static string g_AdvanceHttpsWebSetUrl = "https://gateway.example/Advanced_Wireless_Content.asp:8443";
+        public static string g_AdvanceHttpsWebSetUrl = "https://gateway.example:8443/Advanced_Wireless_Content.asp";
         public static string g_AdvanceHttpQosSetUrl = "http://gateway.example/QoS_EZQoS.asp";
-        public static string g_AdvanceHttpsQosSetUrl = "https://gateway.example/QoS_EZQoS.asp:8443";
+        public static string g_AdvanceHttpsQosSetUrl = "https://gateway.example:8443/QoS_EZQoS.asp";
         public RCSupport g_RCSupport;
         private int LoadingUIShowCount = 0;
         private ApplyFailInform ApplyFailDlg = null;

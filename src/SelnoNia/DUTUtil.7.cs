@@ -755,7 +755,7 @@ namespace SelnoNia
             public static extern int DUT_RT_GetWirelessBandType(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetWirelessConfig(IntPtr handle, IntPtr pInBuffer, uint bufLen);
+            public static extern int DUT_RT_GetWirelessConfig(IntPtr handle, IntPtr pInBuffer, uint bufLen, ref uint retJsonLen);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetWirelessCtrlChannel(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);

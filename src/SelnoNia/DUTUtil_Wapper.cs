@@ -24,10 +24,10 @@ namespace SelnoNia
             try
             {
                 RtlZeroMemory(pInBuffer, bufLen + 1);
-                retCode = NativeMethods.DUT_RT_GetWirelessConfig(hDUT, pInBuffer, (UInt32)bufLen);
+                retCode = NativeMethods.DUT_RT_GetWirelessConfig(hDUT, pInBuffer, (UInt32)bufLen, ref retJsonLen);
                 result_json = Marshal.PtrToStringAnsi(pInBuffer);
-                // The second attempt is meant to use the length the device reports, sized to
-                // retJsonLen bytes plus one.
+                // The second attempt uses the length the device reports, sized to retJsonLen
+                // bytes plus one.
                 if (retCode != 0 && retJsonLen > bufLen)
                 {
                     Marshal.FreeHGlobal(pInBuffer);
@@ -38,7 +38,7 @@ namespace SelnoNia
                     try
                     {
                         RtlZeroMemory(pInBuffer, bufLen + 1);
-                        retCode = NativeMethods.DUT_RT_GetWirelessConfig(hDUT, pInBuffer, (UInt32)bufLen);
+                        retCode = NativeMethods.DUT_RT_GetWirelessConfig(hDUT, pInBuffer, (UInt32)bufLen, ref retJsonLen);
                         result_json = Marshal.PtrToStringAnsi(pInBuffer);
                     }
                     finally

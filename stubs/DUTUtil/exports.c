@@ -324,8 +324,7 @@ EXPORT int DUT_RT_GetWanUpDown(void *handle, unsigned int wanif_index, unsigned 
 { return rget(handle, __func__, 0, 0, 0, 0, "uresult", result); }
 TEXT(DUT_RT_GetWifiProbeStatus)
 TEXT(DUT_RT_GetWirelessBandType)
-EXPORT int DUT_RT_GetWirelessConfig(void *handle, char *pInBuffer, unsigned int bufLen)
-{ return rget(handle, __func__, TX, pInBuffer, bufLen, 0, ""); }
+TEXT(DUT_RT_GetWirelessConfig)
 TEXT(DUT_RT_GetWirelessCtrlChannel)
 GETU(DUT_RT_GetWirelessDFS, enable)
 GETU(DUT_RT_GetWirelessGuardMode, guard_mode)

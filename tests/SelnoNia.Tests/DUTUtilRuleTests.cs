@@ -22,7 +22,7 @@ namespace SelnoNia.Tests
             // Longer than every first buffer below (256 to 8192 bytes).
             string big = Json(12000);
             using var router = new RouterFile("DUT_RT_ClientList=" + big, "DUT_RT_AllClientList=" + big, "DUT_RT_ClientListName=" + big,
-                "DUT_RT_APList=" + big, "DUT_RT_RoamingAssist=" + big, "DUT_RT_RepeaterConfig=" + big,
+                "DUT_RT_APList=" + big, "DUT_RT_RoamingAssist=" + big, "DUT_RT_RepeaterConfig=" + big, "DUT_RT_WirelessConfig=" + big,
                 "DUTUtil_LoginRemainingLockTime=" + big, "ProductID=" + new string('R', 2000));
             var dut = Login();
             var getters = new Dictionary<string, Getter>
@@ -33,6 +33,7 @@ namespace SelnoNia.Tests
                 ["RT_getAPList"] = (DUTUtil d, ref string j) => d.RT_getAPList(ref j),
                 ["RT_getRoamingAssist"] = (DUTUtil d, ref string j) => d.RT_getRoamingAssist(ref j),
                 ["RT_getRepeaterConfig"] = (DUTUtil d, ref string j) => d.RT_getRepeaterConfig(ref j),
+                ["RT_getWirelessConfig"] = (DUTUtil d, ref string j) => d.RT_getWirelessConfig(ref j),
                 ["loginRemainingLockTime"] = (DUTUtil d, ref string j) => d.loginRemainingLockTime(ref j),
             };
             foreach (var (name, get) in getters)
