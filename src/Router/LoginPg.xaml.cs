@@ -504,7 +504,8 @@ namespace Router
                             MainPage.g_MainInstance.g_RtInfoLst[i].PSW = RtInfo.PSW;
                             MainPage.g_MainInstance.g_RtInfoLst[i].UserName = RtInfo.UserName;
                             MainPage.g_MainInstance.g_RtInfoLst[i].Util = RtInfo.Util;
-                            MainPage.g_MainInstance.g_RtInfoLst[i].DDNS = RtInfo.DDNS;
+                            MainPage.g_MainInstance.g_RtInfoLst[i].RtName = RtInfo.RtName ?? MainPage.g_MainInstance.g_RtInfoLst[i].RtName;
+                            MainPage.g_MainInstance.g_RtInfoLst[i].DDNS = RtInfo.DDNS ?? MainPage.g_MainInstance.g_RtInfoLst[i].DDNS;
                             MainPage.g_MainInstance.g_RtInfoLst[i].LabelMac = RtInfo.LabelMac;
                             UpdateLocalLogInfo(MainPage.g_MainInstance.g_RtInfoLst[i]);
                             existSameRt = false;
