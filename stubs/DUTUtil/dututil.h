@@ -8,7 +8,7 @@
 #define EXPORT __attribute__((visibility("default")))
 #define MAGIC 0x44555431u
 
-/* DUT_RESULT codes the stand-in returns (values from the enum in DUTUtil.7.cs). */
+/* DUT_RESULT codes the stand-in returns (values from the enum in DUTUtil.Interop.cs). */
 enum {
     R_OK = 0, R_FAILED = -1, R_BADHANDLE = -2, R_INVALID = -3, R_NOCONNECT = -9, R_NOTLOGGED = -25,
     R_BADJSON = -27, R_OPENFAIL = -28, R_FILEOP = -29, R_ABORTED = -30, R_NOTFOUND = -32,
