@@ -22,7 +22,7 @@ namespace SelnoNia
             {
                 // The buffer is zeroed first so that PtrToStringAnsi always finds a terminator,
                 // even when the native side writes fewer bytes than the buffer holds.
-                RtlZeroMemory(retJsonBufferPtr, (int)retJsonBufferSize);
+                RtlZeroMemory(retJsonBufferPtr, retJsonBufferSize);
                 result = NativeMethods.DUT_AVSLWA_GetMetadata(
                                    hDUT, retJsonBufferPtr, (uint)retJsonBufferSize, ref retJsonBufferLen);
                 // Leaving here still runs the finally block, so the unmanaged buffer is freed on
@@ -67,7 +67,7 @@ namespace SelnoNia
             IntPtr retJsonBufferPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(retJsonBufferSize);
             try
             {
-                RtlZeroMemory(retJsonBufferPtr, (int)retJsonBufferSize);
+                RtlZeroMemory(retJsonBufferPtr, retJsonBufferSize);
                 result = NativeMethods.DUT_AVSLWA_SetAVSLanguage(
                                    hDUT, mode, language, retJsonBufferPtr, (uint)retJsonBufferSize, ref retJsonBufferLen);
                 if (result != 0)
@@ -97,7 +97,7 @@ namespace SelnoNia
             IntPtr retJsonBufferPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(retJsonBufferSize);
             try
             {
-                RtlZeroMemory(retJsonBufferPtr, (int)retJsonBufferSize);
+                RtlZeroMemory(retJsonBufferPtr, retJsonBufferSize);
                 result = NativeMethods.DUT_AVSLWA_GetAVSLanguageList(
                                    hDUT, retJsonBufferPtr, (uint)retJsonBufferSize, ref retJsonBufferLen);
                 // Runs regardless of result. Callers must check the returned code before trusting
@@ -142,7 +142,7 @@ namespace SelnoNia
             IntPtr retJsonBufferPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(retJsonBufferSize);
             try
             {
-                RtlZeroMemory(retJsonBufferPtr, (int)retJsonBufferSize);
+                RtlZeroMemory(retJsonBufferPtr, retJsonBufferSize);
                 result = NativeMethods.DUT_AVSLWA_GetUserCode(
                                    hDUT, retJsonBufferPtr, (uint)retJsonBufferSize, ref retJsonBufferLen);
                 if (result != 0)
@@ -192,7 +192,7 @@ namespace SelnoNia
             IntPtr retJsonBufferPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(retJsonBufferSize);
             try
             {
-                RtlZeroMemory(retJsonBufferPtr, (int)retJsonBufferSize);
+                RtlZeroMemory(retJsonBufferPtr, retJsonBufferSize);
                 result = NativeMethods.DUT_AVSLWA_GetSpotifyState(
                                    hDUT, retJsonBufferPtr, (uint)retJsonBufferSize, ref retJsonBufferLen);
                 retJsonBuffer = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(retJsonBufferPtr);
@@ -237,7 +237,7 @@ namespace SelnoNia
             IntPtr retJsonBufferPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(retJsonBufferSize);
             try
             {
-                RtlZeroMemory(retJsonBufferPtr, (int)retJsonBufferSize);
+                RtlZeroMemory(retJsonBufferPtr, retJsonBufferSize);
                 result = NativeMethods.DUT_AVSLWA_GetDTSMode(
                                    hDUT, retJsonBufferPtr, (uint)retJsonBufferSize, ref retJsonBufferLen);
                 retJsonBuffer = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(retJsonBufferPtr);
@@ -271,7 +271,7 @@ namespace SelnoNia
             IntPtr retJsonBufferPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(retJsonBufferSize);
             try
             {
-                RtlZeroMemory(retJsonBufferPtr, (int)retJsonBufferSize);
+                RtlZeroMemory(retJsonBufferPtr, retJsonBufferSize);
                 result = NativeMethods.DUT_AVSLWA_GetWakeVoiceState(
                                    hDUT, retJsonBufferPtr, (uint)retJsonBufferSize, ref retJsonBufferLen);
                 retJsonBuffer = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(retJsonBufferPtr);
@@ -310,7 +310,7 @@ namespace SelnoNia
             IntPtr retJsonBufferPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(retJsonBufferSize);
             try
             {
-                RtlZeroMemory(retJsonBufferPtr, (int)retJsonBufferSize);
+                RtlZeroMemory(retJsonBufferPtr, retJsonBufferSize);
                 result = NativeMethods.DUT_AURA_GetLEDRGBState(
                                    hDUT, retJsonBufferPtr, (uint)retJsonBufferSize, ref retJsonBufferLen);
                 retJsonBuffer = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(retJsonBufferPtr);
@@ -359,7 +359,7 @@ namespace SelnoNia
             IntPtr retJsonBufferPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(retJsonBufferSize);
             try
             {
-                RtlZeroMemory(retJsonBufferPtr, (int)retJsonBufferSize);
+                RtlZeroMemory(retJsonBufferPtr, retJsonBufferSize);
                 result = NativeMethods.DUT_AMAS_GetREPreferableAP(
                                    hDUT,
                                    re_mac, retJsonBufferPtr, (uint)retJsonBufferSize, ref retJsonBufferLen);
@@ -408,7 +408,7 @@ namespace SelnoNia
             IntPtr retJsonBufferPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(retJsonBufferSize);
             try
             {
-                RtlZeroMemory(retJsonBufferPtr, (int)retJsonBufferSize);
+                RtlZeroMemory(retJsonBufferPtr, retJsonBufferSize);
                 result = NativeMethods.DUT_AMAZON_GetAlexaSkillUserID(
                                    hDUT, retJsonBufferPtr, (uint)retJsonBufferSize, ref retJsonBufferLen);
                 retJsonBuffer = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(retJsonBufferPtr);
@@ -448,7 +448,7 @@ namespace SelnoNia
             IntPtr retJsonBufferPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(retJsonBufferSize);
             try
             {
-                RtlZeroMemory(retJsonBufferPtr, (int)retJsonBufferSize);
+                RtlZeroMemory(retJsonBufferPtr, retJsonBufferSize);
                 result = NativeMethods.DUT_ACCOUNTBIND_GetRefreshToken(
                                    hostIP, hostPort, protocolType,
                                    waitfor_msec, jsonBuffer, retJsonBufferPtr, (uint)retJsonBufferSize, ref retJsonBufferLen);
@@ -484,7 +484,7 @@ namespace SelnoNia
             IntPtr retJsonBufferPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(retJsonBufferSize);
             try
             {
-                RtlZeroMemory(retJsonBufferPtr, (int)retJsonBufferSize);
+                RtlZeroMemory(retJsonBufferPtr, retJsonBufferSize);
                 result = NativeMethods.DUT_ACCOUNTBIND_GetNewLoginToken(
                                    hostIP, hostPort, protocolType,
                                    waitfor_msec, jsonBuffer, retJsonBufferPtr, (uint)retJsonBufferSize, ref retJsonBufferLen);

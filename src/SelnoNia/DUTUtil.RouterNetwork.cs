@@ -1018,7 +1018,7 @@ namespace SelnoNia
             byArray = new byte[bytes.Length + 1];
             for (int i = 0; i < bytes.Length; i++)
             {
-                byArray[i] = (Byte)bytes[i];
+                byArray[i] = bytes[i];
             }
 
             // Passing ref to the first element hands native code the start of the whole array.

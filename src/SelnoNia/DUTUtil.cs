@@ -413,7 +413,7 @@ namespace SelnoNia
         /// <returns>the int value 0:Success</returns>
         public int setCAInfoPath(string ca_info_path)
         {
-            return (int)DUTUtil.NativeMethods.DUTUtil_SetCAInfoPath(this.hDUT, ca_info_path);
+            return DUTUtil.NativeMethods.DUTUtil_SetCAInfoPath(this.hDUT, ca_info_path);
         }
 
         /// <summary>

@@ -139,7 +139,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                r = NativeMethods.DUT_RT_GetDNSConfig(hDUT, pbuffer, (uint)ret_length);
+                r = NativeMethods.DUT_RT_GetDNSConfig(hDUT, pbuffer, ret_length);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
             }
             finally
@@ -176,7 +176,7 @@ namespace SelnoNia
                 // terminated even if the library fills all ret_length bytes.
                 RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                r = NativeMethods.DUT_RT_GetHttpProtocol(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_GetHttpProtocol(hDUT, pbuffer, ret_length, ref real_length);
                 // Read before the size check so that a failure not caused by size still hands back
                 // whatever text the library wrote. This is also why retJsonBuffer can hold a
                 // partial string when r is nonzero.
@@ -206,7 +206,7 @@ namespace SelnoNia
                     {
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_GetHttpProtocol(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_GetHttpProtocol(hDUT, pbuffer, ret_length, ref real_length);
                         retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                     }
@@ -255,7 +255,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                r = NativeMethods.DUT_RT_GetRoamingAssist(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_GetRoamingAssist(hDUT, pbuffer, ret_length, ref real_length);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                 if (r != 0 && (real_length > ret_length))
@@ -275,7 +275,7 @@ namespace SelnoNia
 
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_GetRoamingAssist(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_GetRoamingAssist(hDUT, pbuffer, ret_length, ref real_length);
                         retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
                     }
                     finally
@@ -323,7 +323,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                r = NativeMethods.DUT_RT_GetDDNSConfig(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_GetDDNSConfig(hDUT, pbuffer, ret_length, ref real_length);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                 if (r != 0 && (real_length > ret_length))
@@ -343,7 +343,7 @@ namespace SelnoNia
 
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_GetDDNSConfig(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_GetDDNSConfig(hDUT, pbuffer, ret_length, ref real_length);
                         retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
                     }
                     finally
@@ -389,7 +389,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                r = NativeMethods.DUT_RT_GetWirelessWPS(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_GetWirelessWPS(hDUT, pbuffer, ret_length, ref real_length);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                 if (r != 0 && (real_length > ret_length))
@@ -409,7 +409,7 @@ namespace SelnoNia
 
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_GetWirelessWPS(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_GetWirelessWPS(hDUT, pbuffer, ret_length, ref real_length);
                         retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
                     }
                     finally
@@ -478,7 +478,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                r = NativeMethods.DUT_RT_GetOperationMode(hDUT, ref mode, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_GetOperationMode(hDUT, ref mode, pbuffer, ret_length, ref real_length);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                 if (r != 0 && (real_length > ret_length))
@@ -498,7 +498,7 @@ namespace SelnoNia
 
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_GetOperationMode(hDUT, ref mode, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_GetOperationMode(hDUT, ref mode, pbuffer, ret_length, ref real_length);
                         retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
                     }
                     finally
@@ -557,7 +557,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                r = NativeMethods.DUT_RT_GetRepeaterConfig(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_GetRepeaterConfig(hDUT, pbuffer, ret_length, ref real_length);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                 if (r != 0 && (real_length > ret_length))
@@ -577,7 +577,7 @@ namespace SelnoNia
 
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_GetRepeaterConfig(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_GetRepeaterConfig(hDUT, pbuffer, ret_length, ref real_length);
                         retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                     }
@@ -640,7 +640,7 @@ namespace SelnoNia
 
                 // enable is written by both calls. When the retry happens, the caller sees the
                 // value from the second call.
-                r = NativeMethods.DUT_RT_GetAiProtectionFilter(hDUT, ref enable, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_GetAiProtectionFilter(hDUT, ref enable, pbuffer, ret_length, ref real_length);
                 retRuleForJson = Marshal.PtrToStringAnsi(pbuffer);
 
                 if (r != 0 && (real_length > ret_length))
@@ -659,7 +659,7 @@ namespace SelnoNia
                     {
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_GetAiProtectionFilter(hDUT, ref enable, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_GetAiProtectionFilter(hDUT, ref enable, pbuffer, ret_length, ref real_length);
                         retRuleForJson = Marshal.PtrToStringAnsi(pbuffer);
 
                     }
@@ -704,7 +704,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                r = NativeMethods.DUT_RT_GetTrafficAnalyze(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_GetTrafficAnalyze(hDUT, pbuffer, ret_length, ref real_length);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
                 
 
@@ -724,7 +724,7 @@ namespace SelnoNia
                     {
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_GetTrafficAnalyze(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_GetTrafficAnalyze(hDUT, pbuffer, ret_length, ref real_length);
                         retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
                     }
                     finally
@@ -770,7 +770,7 @@ namespace SelnoNia
 
                 // client_mac, dura and timestamp are passed unchanged to both calls, so the retry
                 // asks for the same data.
-                r = NativeMethods.DUT_RT_GetTrafficStatistic(hDUT, client_mac, dura, timestamp, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_GetTrafficStatistic(hDUT, client_mac, dura, timestamp, pbuffer, ret_length, ref real_length);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                 if (r != 0 && (real_length > ret_length))
@@ -790,7 +790,7 @@ namespace SelnoNia
 
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_GetTrafficStatistic(hDUT, client_mac, dura, timestamp, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_GetTrafficStatistic(hDUT, client_mac, dura, timestamp, pbuffer, ret_length, ref real_length);
                         retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
                     }
                     finally
@@ -830,7 +830,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                r = NativeMethods.DUT_RT_GetXSetting(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_GetXSetting(hDUT, pbuffer, ret_length, ref real_length);
 
                 retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
@@ -850,7 +850,7 @@ namespace SelnoNia
                     {
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_GetXSetting(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_GetXSetting(hDUT, pbuffer, ret_length, ref real_length);
 
                         retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
@@ -926,7 +926,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                r = NativeMethods.DUT_RT_GetDefaultNVRAM(hDUT, items, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_GetDefaultNVRAM(hDUT, items, pbuffer, ret_length, ref real_length);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                 if (r != 0 && (real_length > ret_length))
@@ -948,7 +948,7 @@ namespace SelnoNia
 
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_GetDefaultNVRAM(hDUT, items, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_GetDefaultNVRAM(hDUT, items, pbuffer, ret_length, ref real_length);
                         retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                     }
@@ -990,7 +990,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                r = NativeMethods.DUT_RT_GetNVRAM(hDUT, items, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_GetNVRAM(hDUT, items, pbuffer, ret_length, ref real_length);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                 if (r != 0 && (real_length > ret_length))
@@ -1010,7 +1010,7 @@ namespace SelnoNia
                     {
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_GetNVRAM(hDUT, items, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_GetNVRAM(hDUT, items, pbuffer, ret_length, ref real_length);
                         retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
                     }
                     finally
@@ -1054,7 +1054,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                r = NativeMethods.DUT_RT_LinkInternetStatus(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_LinkInternetStatus(hDUT, pbuffer, ret_length, ref real_length);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                 if (r != 0 && (real_length > ret_length))
@@ -1074,7 +1074,7 @@ namespace SelnoNia
 
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_LinkInternetStatus(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_LinkInternetStatus(hDUT, pbuffer, ret_length, ref real_length);
                         retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
                     }
                     finally
@@ -1120,7 +1120,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                r = NativeMethods.DUT_RT_CheckBriveriaModel2Json(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_CheckBriveriaModel2Json(hDUT, pbuffer, ret_length, ref real_length);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                 if (r != 0 && (real_length > ret_length))
@@ -1140,7 +1140,7 @@ namespace SelnoNia
 
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_CheckBriveriaModel2Json(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_CheckBriveriaModel2Json(hDUT, pbuffer, ret_length, ref real_length);
                         retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                     }
@@ -1177,7 +1177,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pbuffer,((int) ret_length + 1));
 
-                r = NativeMethods.DUT_RT_GetRCSupport(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                r = NativeMethods.DUT_RT_GetRCSupport(hDUT, pbuffer, ret_length, ref real_length);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                 // Retries exactly once. If the router's text grows again between the two calls,
@@ -1201,7 +1201,7 @@ namespace SelnoNia
                     {
                         RtlZeroMemory(pbuffer, ((int)ret_length + 1));
 
-                        r = NativeMethods.DUT_RT_GetRCSupport(hDUT, pbuffer, (uint)ret_length, ref real_length);
+                        r = NativeMethods.DUT_RT_GetRCSupport(hDUT, pbuffer, ret_length, ref real_length);
                         retJsonBuffer = Marshal.PtrToStringAnsi(pbuffer);
 
                     }
