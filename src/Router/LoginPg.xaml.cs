@@ -152,7 +152,7 @@ namespace Router
                             rtINfors.Add(rtinfo);
                             continue;
                         }
-                        else if (result == -17)
+                        else if (result == (int)DUTUtil.DUT_RESULT.DUT_RESULT_CURL_GOT_NOTHING)
                         {
                             string ImagePath = "";
                             result = DUTUtil.RT_getImagePath(_gateWayIpList[index], MainPage.g_DefaulPort, MainPage.g_DefaultProtocolType, 3000, ref ImagePath);
@@ -174,7 +174,7 @@ namespace Router
                                 }
                             }
                         }
-                        result = DUTUtil.RT_getInfo(_gateWayIpList[index], MainPage.g_DefaulPort1, MainPage.g_DefaultProtocolType1, 3000, ref app_get_info);
+                        result = DUTUtil.RT_getInfo(_gateWayIpList[index], MainPage.g_HttpPort, MainPage.g_HttpProtocolType, 3000, ref app_get_info);
                         if (MainPage.g_MainInstance.g_PrintAPIInfor || result != 0)
                         {
                             UWPLog.WriteLogAsync(MainPage.g_PageName, "RT_getInfo return=" + result).Wait();
@@ -182,23 +182,23 @@ namespace Router
                         if (result == 0)
                         {
                             rtinfo.GatewayIp = _gateWayIpList[index];
-                            rtinfo.Port = MainPage.g_DefaulPort1;
-                            rtinfo.ProtocolType = MainPage.g_DefaultProtocolType1;
+                            rtinfo.Port = MainPage.g_HttpPort;
+                            rtinfo.ProtocolType = MainPage.g_HttpProtocolType;
                             rtinfo.AppGetInfor = app_get_info;
                             rtinfo.IsPortCorrect = true;
                             rtINfors.Add(rtinfo);
                         }
-                        else if (result == -9 || result == -13)
+                        else if (result == (int)DUTUtil.DUT_RESULT.DUT_RESULT_COULDNT_CONNECT || result == (int)DUTUtil.DUT_RESULT.DUT_RESULT_OPERATION_TIMEDOUT)
                         {
                             rtinfo.GatewayIp = _gateWayIpList[index];
                             rtinfo.IsPortCorrect = false;
                             rtINfors.Add(rtinfo);
 
                         }
-                        else if (result == -17)
+                        else if (result == (int)DUTUtil.DUT_RESULT.DUT_RESULT_CURL_GOT_NOTHING)
                         {
                             string ImagePath = "";
-                            result = DUTUtil.RT_getImagePath(_gateWayIpList[index], MainPage.g_DefaulPort1, MainPage.g_DefaultProtocolType1, 3000, ref ImagePath);
+                            result = DUTUtil.RT_getImagePath(_gateWayIpList[index], MainPage.g_HttpPort, MainPage.g_HttpProtocolType, 3000, ref ImagePath);
                             if (MainPage.g_MainInstance.g_PrintAPIInfor || result != 0)
                             {
                                 UWPLog.WriteLogAsync(MainPage.g_PageName, "RT_getImagePath return = " + result + " ; ImagePath = " + ImagePath).Wait();
@@ -209,8 +209,8 @@ namespace Router
                                 if (ImagePath != "")
                                 {
                                     rtinfo.GatewayIp = _gateWayIpList[index];
-                                    rtinfo.Port = MainPage.g_DefaulPort1;
-                                    rtinfo.ProtocolType = MainPage.g_DefaultProtocolType1;
+                                    rtinfo.Port = MainPage.g_HttpPort;
+                                    rtinfo.ProtocolType = MainPage.g_HttpProtocolType;
                                     rtinfo.IsPortCorrect = true;
                                     rtINfors.Add(rtinfo);
                                 }
@@ -467,13 +467,13 @@ namespace Router
                         return;
                     }
                     g_CurRtInfo.Port = inputPort;
-                    if (g_CurRtInfo.Port == 80)
+                    if (g_CurRtInfo.Port == MainPage.g_HttpPort)
                     {
-                        g_CurRtInfo.ProtocolType = 0;
+                        g_CurRtInfo.ProtocolType = DUTUtil.PROTOCOL_TYPE_HTTP;
                     }
                     else
                     {
-                        g_CurRtInfo.ProtocolType = 1;
+                        g_CurRtInfo.ProtocolType = DUTUtil.PROTOCOL_TYPE_HTTPS;
                     }
                 }
                 RtBasicInfo RtInfo = new RtBasicInfo();

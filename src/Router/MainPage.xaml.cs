@@ -50,10 +50,10 @@ namespace Router
         /// </summary>
         public static uint g_GetInforTimerOut = 10000; //ms
         public static uint g_FindRouterTimerOut = 20000; //ms
-        public static uint g_DefaultProtocolType1 = 0;
-        public static uint g_DefaulPort1 = 80;
+        public static uint g_HttpProtocolType = DUTUtil.PROTOCOL_TYPE_HTTP;
+        public static uint g_HttpPort = 80;
 
-        public static uint g_DefaultProtocolType = 1;
+        public static uint g_DefaultProtocolType = DUTUtil.PROTOCOL_TYPE_HTTPS;
         public static uint g_DefaulPort = 8443;
 
         public static string g_AdvanceHttpWebSetUrl = "http://gateway.example/Advanced_Wireless_Content.asp";

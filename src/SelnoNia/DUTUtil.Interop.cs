@@ -1794,16 +1794,16 @@ namespace SelnoNia
             /// 132; the terminator uses one slot, so at most 131 characters survive marshalling and
             /// longer text is cut.
             /// </summary>
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128 + 4)]
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = SMARTSYNC_USERID_MAXLEN + 4)]
             public string username;     /* for Dropbox / Google drive */
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128 + 4)]
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = SMARTSYNC_PASSWD_MAXLEN + 4)]
             public string password;     /* for Dropbox / Google drive */
             public byte sync_rule;      /* 0: to local dir, 1: import local dir*/
             /// <summary>
             /// 4096 + 4 gives a 4100-character inline buffer, which alone makes this record over 4
             /// KB; the sum, not a pointer, is what the native record expects.
             /// </summary>
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 4096 + 4)]
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = SMARTSYNC_PATHNAME_MAXLEN + 4)]
             public string sync_path;
             public byte enable;         /* enable or disable to sync data */
             public byte sync_status;
@@ -1812,7 +1812,7 @@ namespace SelnoNia
             /// 1024 + 4 = 1028 characters inline; the sizes of all fields together fix the record
             /// size, so changing one breaks every offset after it.
             /// </summary>
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 1024 + 4)]
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = SMARTSYNC_LOGMSG_MAXLEN + 4)]
             public string log_message;          /* latest log message, e.g. why connect Dropbox fail. */
         }
 

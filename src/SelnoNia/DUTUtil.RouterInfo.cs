@@ -712,7 +712,7 @@ namespace SelnoNia{
 		public int RT_setOpenNATList(uint enable, string jsonBuffer){
 			// retJsonBuffer指標Buffer長度不可為0
 			if (jsonBuffer == null || jsonBuffer.Length <= 0)
-				return -3;
+				return (int)ErrorCode.API_ERROR_CODE_PARAM_INVALID;
 			byte[] tempBuf;
 			// The string is encoded as UTF-8 and passed as raw bytes rather than marshalled as a
 			// string, so the native side receives UTF-8 regardless of the system code page.

@@ -1005,7 +1005,7 @@ namespace SelnoNia
         {
             if (jsonBuffer == null || jsonBuffer.Length <= 0)
             {
-                return -3;
+                return (int)ErrorCode.API_ERROR_CODE_PARAM_INVALID;
             }
 
             Byte[] byArray = null;

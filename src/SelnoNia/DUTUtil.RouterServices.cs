@@ -563,7 +563,7 @@ namespace SelnoNia
         {
             // An empty or null string is rejected with -3 before any native call, so str_bytes
             // never has only the terminator.
-            if (jsonBuffer == null || jsonBuffer.Length <= 0) return -3;
+            if (jsonBuffer == null || jsonBuffer.Length <= 0) return (int)ErrorCode.API_ERROR_CODE_PARAM_INVALID;
 
             // The JSON is sent as UTF-8 rather than through default string marshaling, so
             // non-ASCII group names keep their bytes.
@@ -589,7 +589,7 @@ namespace SelnoNia
         public int RT_setClientListFamilyGroup(int action_mode, string jsonBuffer)
         {
             // A null or empty JSON string returns -3 without calling the library.
-            if (jsonBuffer == null || jsonBuffer.Length <= 0) return -3;
+            if (jsonBuffer == null || jsonBuffer.Length <= 0) return (int)ErrorCode.API_ERROR_CODE_PARAM_INVALID;
 
             byte[] tmpByte = System.Text.Encoding.UTF8.GetBytes(jsonBuffer);
             // There is one byte more than the UTF-8 length, and that last byte stays zero as the

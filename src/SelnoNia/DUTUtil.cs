@@ -1126,7 +1126,7 @@ namespace SelnoNia
             // An empty or null JSON returns -3 without calling the library.
             if (jsonBuffer == null || jsonBuffer.Length <= 0)
             {
-                return -3;
+                return (int)ErrorCode.API_ERROR_CODE_PARAM_INVALID;
             }
 
             byte[] pData;

@@ -19,7 +19,7 @@ namespace SelnoNia
 
             if(jsonBuffer== null || jsonBuffer.Length <= 0)
             {
-                return -3;
+                return (int)ErrorCode.API_ERROR_CODE_PARAM_INVALID;
             }
 
             byte[] _String;
@@ -529,7 +529,7 @@ namespace SelnoNia
 
             if (jsonBuffer == null || jsonBuffer.Length <= 0)
             {
-                return -3;
+                return (int)ErrorCode.API_ERROR_CODE_PARAM_INVALID;
             }
 
             byte[] _String;
@@ -608,7 +608,7 @@ namespace SelnoNia
         {
             if (jsonBuffer == null || jsonBuffer.Length <= 0)
             {
-                return -3;
+                return (int)ErrorCode.API_ERROR_CODE_PARAM_INVALID;
             }
 
             byte[] _String;

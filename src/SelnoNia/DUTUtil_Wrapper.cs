@@ -63,7 +63,7 @@ namespace SelnoNia
 
             // Null or empty input returns -3 without calling the native library.
             if (jsonBuffer == null || jsonBuffer.Length <= 0)
-                return -3;
+                return (int)ErrorCode.API_ERROR_CODE_PARAM_INVALID;
 
             // The text is sent as UTF-8 bytes rather than marshalled as a string, so non-ASCII
             // characters such as in an SSID reach the device unchanged.
