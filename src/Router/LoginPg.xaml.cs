@@ -492,7 +492,7 @@ namespace Router
                 {
                     RtInfo.IsOnline = true;
                     RtInfo.Util = loginRetInfo.util;
-                    Boolean existSameRt = true;
+                    Boolean isNewRt = true;
                     for (int i = 0;i<MainPage.g_MainInstance.g_RtInfoLst.Count;i++)
                     {
                         if(RtInfo.ProductId == MainPage.g_MainInstance.g_RtInfoLst[i].ProductId)
@@ -508,11 +508,11 @@ namespace Router
                             MainPage.g_MainInstance.g_RtInfoLst[i].DDNS = RtInfo.DDNS ?? MainPage.g_MainInstance.g_RtInfoLst[i].DDNS;
                             MainPage.g_MainInstance.g_RtInfoLst[i].LabelMac = RtInfo.LabelMac;
                             UpdateLocalLogInfo(MainPage.g_MainInstance.g_RtInfoLst[i]);
-                            existSameRt = false;
+                            isNewRt = false;
                             break;
                         }
                     }
-                    if(existSameRt)
+                    if(isNewRt)
                     {
                         APPGETINFORetInfo appGetInforRetInfo = new APPGETINFORetInfo();
                         if(g_CurRtInfo.AppGetInfor.DutPktGetInfo.pkt_get_info.ProductID == null)

@@ -970,7 +970,7 @@ namespace Router
                 try
                 {
                     DUTUtil.APP_GET_INFO app_get_Info = new DUTUtil.APP_GET_INFO();
-                    int rUint = 0;
+                    int ret = 0;
 
                     //find deafult RT
                     int defaultIndex = -1;
@@ -998,17 +998,16 @@ namespace Router
                     uint port = rtInforLst[defaultIndex].Port;
                     uint protocalType = rtInforLst[defaultIndex].ProtocolType;
 
-                    app_get_Info = new DUTUtil.APP_GET_INFO();
                     // The call waits up to g_GetInforTimerOut, which is 10000 ms. A return value
                     // of 0 is the only value treated as online.
-                    rUint = DUTUtil.RT_getInfo(strIp, port, protocalType, MainPage.g_GetInforTimerOut, ref app_get_Info);
+                    ret = DUTUtil.RT_getInfo(strIp, port, protocalType, MainPage.g_GetInforTimerOut, ref app_get_Info);
 
                     // A nonzero return is always logged; successful calls are logged only when
                     // g_PrintAPIInfor is set. .Wait() keeps the log write inside this worker task.
-                    if (MainPage.g_MainInstance.g_PrintAPIInfor || (rUint != 0))
-                        UWPLog.WriteLogAsync(MainPage.g_PageName, "RT_getInfo return=" + rUint.ToString()).Wait();
+                    if (MainPage.g_MainInstance.g_PrintAPIInfor || (ret != 0))
+                        UWPLog.WriteLogAsync(MainPage.g_PageName, "RT_getInfo return=" + ret.ToString()).Wait();
 
-                    if (rUint == 0)
+                    if (ret == 0)
                         bIsRtOnline = true;                    
                 }
                 catch (Exception)

@@ -857,7 +857,7 @@ namespace SelnoNia
             public static extern int DUT_RT_SetClientListIcon(IntPtr handle, string mac_address, uint default_icon_type, uint image_type, IntPtr pbuffer, uint image_length, ref uint ret_crcsum);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_SetClientListName(IntPtr handle, ref byte _String);
+            public static extern int DUT_RT_SetClientListName(IntPtr handle, ref byte jsonBuffer);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_SetCNBoostModeEnable(IntPtr handle, uint enable);
@@ -956,7 +956,7 @@ namespace SelnoNia
             public static extern int DUT_RT_SetOpenNATList(IntPtr handle, uint enable, ref byte tempBuf);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_SetOperationMode(IntPtr handle, uint mode, ref byte _String);
+            public static extern int DUT_RT_SetOperationMode(IntPtr handle, uint mode, ref byte jsonBuffer);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_SetParamsDebugTest(IntPtr handle, string jsonBuffer);
@@ -1004,7 +1004,7 @@ namespace SelnoNia
             public static extern int DUT_RT_SetRebootSchedule(IntPtr handle, uint enable, string jsonBuffer);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_SetRepeaterConfig(IntPtr handle, ref byte _String);
+            public static extern int DUT_RT_SetRepeaterConfig(IntPtr handle, ref byte jsonBuffer);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_SetRoamingAssist(IntPtr handle, string jsonBuffer);

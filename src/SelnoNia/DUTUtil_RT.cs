@@ -22,22 +22,22 @@ namespace SelnoNia
                 return (int)ErrorCode.API_ERROR_CODE_PARAM_INVALID;
             }
 
-            byte[] _String;
+            byte[] terminatedData;
 
             // Sent as UTF-8 through a byte reference rather than as a marshalled string. This way
             // non-ASCII client names keep their encoding.
             byte[] data = Encoding.UTF8.GetBytes(jsonBuffer);
             // One byte longer than the encoded text. The new array is zero-filled, so the last
             // byte terminates the string for the native side.
-            _String = new byte[(data.Length) + 1];
+            terminatedData = new byte[(data.Length) + 1];
             for (int i=0;i< data.Length; i++)
             {
-                _String[i] = data[i];
+                terminatedData[i] = data[i];
             }
 
             // Passing ref to element 0 hands the library the address of the whole pinned array for
             // the duration of the call.
-            r = NativeMethods.DUT_RT_SetClientListName(hDUT, ref _String[0]);
+            r = NativeMethods.DUT_RT_SetClientListName(hDUT, ref terminatedData[0]);
 
             return r;
         }
@@ -532,18 +532,18 @@ namespace SelnoNia
                 return (int)ErrorCode.API_ERROR_CODE_PARAM_INVALID;
             }
 
-            byte[] _String;
+            byte[] terminatedData;
 
             // Same UTF-8, zero-terminated encoding as the client-name setter. Null or empty JSON
             // is rejected with -3 before this point.
             byte[] data = Encoding.UTF8.GetBytes(jsonBuffer);
-            _String = new byte[(data.Length) + 1];
+            terminatedData = new byte[(data.Length) + 1];
             for (int i = 0; i < data.Length; i++)
             {
-                _String[i] = data[i];
+                terminatedData[i] = data[i];
             }
 
-            return NativeMethods.DUT_RT_SetOperationMode(hDUT, mode, ref _String[0]);
+            return NativeMethods.DUT_RT_SetOperationMode(hDUT, mode, ref terminatedData[0]);
         }
 
         public int RT_getRepeaterConfig(ref string retJsonBuffer)
@@ -611,18 +611,18 @@ namespace SelnoNia
                 return (int)ErrorCode.API_ERROR_CODE_PARAM_INVALID;
             }
 
-            byte[] _String;
+            byte[] terminatedData;
 
             // Same UTF-8, zero-terminated encoding as the client-name setter. -3 is returned for
             // null or empty JSON.
             byte[] data = Encoding.UTF8.GetBytes(jsonBuffer);
-            _String = new byte[(data.Length) + 1];
+            terminatedData = new byte[(data.Length) + 1];
             for (int i = 0; i < data.Length; i++)
             {
-                _String[i] = data[i];
+                terminatedData[i] = data[i];
             }
 
-            return NativeMethods.DUT_RT_SetRepeaterConfig(hDUT, ref _String[0]);
+            return NativeMethods.DUT_RT_SetRepeaterConfig(hDUT, ref terminatedData[0]);
         }
 
         public int RT_getAiProtectionFilter(ref uint enable, ref string retRuleForJson)

@@ -8,7 +8,7 @@ using static SelnoNia.Tests.RouterFile;
 
 namespace SelnoNia.Tests
 {
-    /// <summary>The rules and branches the DUTUtil jobs rest on.</summary>
+    /// <summary>The rules and branches that reading, writing and marshalling rest on.</summary>
     public class DUTUtilRuleTests
     {
         /// <summary>A JSON text of about n characters.</summary>

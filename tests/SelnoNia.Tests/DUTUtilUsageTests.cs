@@ -10,11 +10,11 @@ using static SelnoNia.Tests.RouterFile;
 
 namespace SelnoNia.Tests
 {
-    /// <summary>One test per job of SelnoNia.DUTUtil (DESIGN.md, jobs 1-9), used as a caller uses it.</summary>
-    public class DUTUtilJobTests
+    /// <summary>SelnoNia.DUTUtil used as a caller uses it: sessions, discovery, settings, actions, transfers, clients, site survey and utilities.</summary>
+    public class DUTUtilUsageTests
     {
         [Fact]
-        public void Job1_Session_LogsIn_ReportsLastError_ChangesAccount()
+        public void Session_LogsIn_ReportsLastError_ChangesAccount()
         {
             using var router = new RouterFile("token=t0k3n", "auth_base=1", "DUTUtil_LoginRemainingLockTime={\"lock_time\":0}");
             var dut = new DUTUtil();
@@ -48,7 +48,7 @@ namespace SelnoNia.Tests
         }
 
         [Fact]
-        public void Job2_FindRouter_ByAddressAndByDiscovery()
+        public void FindRouter_ByAddressAndByDiscovery()
         {
             using var router = new RouterFile("ProductID=LV-AX58", "LabelMac=04:D4:C4:12:34:56", "ExtendNo=50510-g6a4e3b6",
                 "RtInfo=0x486030B0", "FirmwareVersion=3.0.0.4", "SSID=Home", "NetMask=255.255.255.0",
@@ -89,7 +89,7 @@ namespace SelnoNia.Tests
         }
 
         [Fact]
-        public void Job3_ReadsSettingsAndStatus()
+        public void ReadsSettingsAndStatus()
         {
             using var router = new RouterFile("DUT_RT_LEDGScheme={\"scheme\":2}", "DUT_RT_SystemStatus={\"cpu_usage\":12}",
                 "DUT_RT_QoS.enable=1", "DUT_RT_QoS.qos_type=2", "DUT_RT_OperationMode.mode=3", "DUT_RT_OperationMode={\"sw_mode\":1}");
@@ -107,7 +107,7 @@ namespace SelnoNia.Tests
         }
 
         [Fact]
-        public void Job4_WritesSettings()
+        public void WritesSettings()
         {
             using var router = new RouterFile();
             var dut = Login();
@@ -124,7 +124,7 @@ namespace SelnoNia.Tests
         }
 
         [Fact]
-        public void Job5_RouterActions()
+        public void RouterActions()
         {
             const ulong both = DUTUtil.START_SERVICE_WIRELESS | DUTUtil.START_SERVICE_QOS;
             using var router = new RouterFile("DUT_RT_QueryRestartServices.services=" + both, "DUT_RT_WirelessWPSStatus.status=1");
@@ -155,7 +155,7 @@ namespace SelnoNia.Tests
         }
 
         [Fact]
-        public void Job6_FileTransfers_ReportProgress_AndAbort()
+        public void FileTransfers_ReportProgress_AndAbort()
         {
             using var router = new RouterFile(@"DUT_RT_Syslog_Download=boot\nwan up\n", @"DUT_RT_FeedbackLog_Download=feedback\tlog");
             var dut = Login();
@@ -199,7 +199,7 @@ namespace SelnoNia.Tests
         }
 
         [Fact]
-        public void Job7_ClientList_NamesIconsFamilyGroups()
+        public void ClientList_NamesIconsFamilyGroups()
         {
             using var router = new RouterFile();
             var dut = Login();
@@ -228,7 +228,7 @@ namespace SelnoNia.Tests
         }
 
         [Fact]
-        public void Job8_SiteSurveyAndRepeater()
+        public void SiteSurveyAndRepeater()
         {
             using var router = new RouterFile("ap.0.ssid=Upstairs", "ap.0.channel=6", "ap.0.key=wpa-secret",
                 "DUT_RT_APList=[{\"ssid\":\"Upstairs\"}]", "DUT_LinkQuality.pap0=80", "DUT_LinkQuality.pap1=65", "DUT_RadioOnOff.flag=1");
@@ -276,7 +276,7 @@ namespace SelnoNia.Tests
         }
 
         [Fact]
-        public void Job9_LibraryUtilities()
+        public void LibraryUtilities()
         {
             using var router = new RouterFile("DUTUtil_HeaderInfo={\"build_no\":\"43189\",\"extend_no\":\"4_g7af22a7\"}");
             IntPtr text = DUTUtil.inetNtoA(0x2134c764);
