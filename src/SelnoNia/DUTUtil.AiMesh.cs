@@ -12,9 +12,7 @@ namespace SelnoNia
 			uint pretJsonBufferLen = 0;
 			int maxBufferLen = DUTUtil.SMARTSYNC_PATHNAME_MAXLEN;
 			int ret = (int)ErrorCode.API_ERROR_CODE_INVALID;
-			IntPtr buffer = default(IntPtr);
-
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -95,8 +93,7 @@ namespace SelnoNia
             uint pretJsonBufferLen = 0;
             int maxBufferLen = 1024;
             int ret = (int)ErrorCode.API_ERROR_CODE_INVALID;
-            IntPtr buffer = default(IntPtr);
-            buffer = Marshal.AllocHGlobal(maxBufferLen);
+            IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
             try
             {
@@ -138,8 +135,7 @@ namespace SelnoNia
             // first zero byte.
             maxBufferLen = (int)pretJsonBufferLen;
 
-            IntPtr buffer = default(IntPtr);
-            buffer = Marshal.AllocHGlobal(maxBufferLen);
+            IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
             try
             {
@@ -172,8 +168,7 @@ namespace SelnoNia
 
             maxBufferLen = (int)pretJsonBufferLen;
 
-            IntPtr buffer = default(IntPtr);
-            buffer = Marshal.AllocHGlobal(maxBufferLen);
+            IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
             try
             {
@@ -207,8 +202,7 @@ namespace SelnoNia
 
             maxBufferLen = (int)pretJsonBufferLen;
 
-            IntPtr buffer = default(IntPtr);
-            buffer = Marshal.AllocHGlobal(maxBufferLen);
+            IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
             try
             {
@@ -239,8 +233,7 @@ namespace SelnoNia
 
 			maxBufferLen = (int)pretJsonBufferLen;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -275,8 +268,7 @@ namespace SelnoNia
 
             maxBufferLen = (int)pretJsonBufferLen;
 
-            IntPtr buffer = default(IntPtr);
-            buffer = Marshal.AllocHGlobal(maxBufferLen);
+            IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
             try
             {
@@ -309,8 +301,7 @@ namespace SelnoNia
 
 			maxBufferLen = (int)pretJsonBufferLen;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -349,8 +340,7 @@ namespace SelnoNia
 
 			maxBufferLen = (int)pretJsonBufferLen;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -386,8 +376,7 @@ namespace SelnoNia
 
 			maxBufferLen = (int)pretJsonBufferLen;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -418,8 +407,7 @@ namespace SelnoNia
 
 			maxBufferLen = (int)pretJsonBufferLen;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -460,8 +448,7 @@ namespace SelnoNia
 
 			maxBufferLen = (int)pretJsonBufferLen;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -495,8 +482,7 @@ namespace SelnoNia
 
 			// If the reported length is 0, the native allocation is zero-sized and the string read
 			// from it is not well defined.
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -543,8 +529,7 @@ namespace SelnoNia
 
 			maxBufferLen = (int)pretJsonBufferLen;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -591,8 +576,7 @@ namespace SelnoNia
 
 			maxBufferLen = (int)pretJsonBufferLen;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -617,8 +601,7 @@ namespace SelnoNia
 			int maxBufferLen = 1024;
 			int ret = (int)ErrorCode.API_ERROR_CODE_INVALID;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -647,8 +630,7 @@ namespace SelnoNia
 			int maxBufferLen = 1024;
 			int ret = (int)ErrorCode.API_ERROR_CODE_INVALID;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -675,8 +657,7 @@ namespace SelnoNia
 			int maxBufferLen = 1024;
 			int ret = (int)ErrorCode.API_ERROR_CODE_INVALID;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -713,8 +694,7 @@ namespace SelnoNia
 
 			maxBufferLen = (int)pretJsonBufferLen;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -780,8 +760,7 @@ namespace SelnoNia
 
 			maxBufferLen = (int)pretJsonBufferLen;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -816,8 +795,7 @@ namespace SelnoNia
 
 			maxBufferLen = (int)pretJsonBufferLen;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -848,8 +826,7 @@ namespace SelnoNia
 
 			maxBufferLen = (int)pretJsonBufferLen;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -880,8 +857,7 @@ namespace SelnoNia
 			int maxBufferLen = DUTUtil.SMARTSYNC_PATHNAME_MAXLEN;
 			int ret = (int)ErrorCode.API_ERROR_CODE_INVALID;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -941,8 +917,7 @@ namespace SelnoNia
 			int maxBufferLen = 2048;
 			int ret = (int)ErrorCode.API_ERROR_CODE_INVALID;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -967,8 +942,7 @@ namespace SelnoNia
 			int maxBufferLen = DUTUtil.SMARTSYNC_PATHNAME_MAXLEN;
 			int ret = (int)ErrorCode.API_ERROR_CODE_INVALID;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -991,8 +965,7 @@ namespace SelnoNia
 			int maxBufferLen = DUTUtil.SMARTSYNC_PATHNAME_MAXLEN;
 			int ret = (int)ErrorCode.API_ERROR_CODE_INVALID;
 
-			IntPtr buffer = default(IntPtr);
-			buffer = Marshal.AllocHGlobal(maxBufferLen);
+			IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
 			try
 			{
@@ -1015,10 +988,9 @@ namespace SelnoNia
 			int maxBufferLen = 256;
 			int ret = (int)ErrorCode.API_ERROR_CODE_INVALID;
 
-			IntPtr buffer = default(IntPtr);
             // The buffer is 257 bytes while the native call is told 256, so the final zero byte is
             // never overwritten.
-            buffer = Marshal.AllocHGlobal(maxBufferLen + 1);
+            IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen + 1);
 
 			try
 			{
@@ -1078,8 +1050,7 @@ namespace SelnoNia
             int maxBufferLen = 1024;
             int ret = (int)ErrorCode.API_ERROR_CODE_INVALID;
 
-            IntPtr buffer = default(IntPtr);
-            buffer = Marshal.AllocHGlobal(maxBufferLen);
+            IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
             try
             {
@@ -1126,8 +1097,7 @@ namespace SelnoNia
             int maxBufferLen = 1024;
             int ret = (int)ErrorCode.API_ERROR_CODE_INVALID;
 
-            IntPtr buffer = default(IntPtr);
-            buffer = Marshal.AllocHGlobal(maxBufferLen);
+            IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
             try
             {
@@ -1149,8 +1119,7 @@ namespace SelnoNia
 			int maxBufferLen = 2048;
             int ret = (int)ErrorCode.API_ERROR_CODE_INVALID;
 
-            IntPtr buffer = default(IntPtr);
-            buffer = Marshal.AllocHGlobal(maxBufferLen);
+            IntPtr buffer = Marshal.AllocHGlobal(maxBufferLen);
 
             try
             {
