@@ -338,7 +338,7 @@ namespace SelnoNia
             public static extern int DUT_RT_ClearVPNClientList(IntPtr handle, uint type);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_ClientList(IntPtr handle, IntPtr infobufptr, uint length, ref uint pdwFlag);
+            public static extern int DUT_RT_ClientList(IntPtr handle, IntPtr infobufptr, uint length, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_Config_Download(IntPtr handle, string filename, FileTransferProgressCallback configDownloadProgressCB);
@@ -407,7 +407,7 @@ namespace SelnoNia
             public static extern int DUT_RT_GetAllAPILevel(IntPtr handle, IntPtr pInBuffer, uint bufLen, ref uint outlen);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetAllClientList(IntPtr handle, IntPtr infobufptr, uint length, ref uint pdwFlag);
+            public static extern int DUT_RT_GetAllClientList(IntPtr handle, IntPtr infobufptr, uint length, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetAPList(IntPtr handle, IntPtr ip_retJsonBuffer, uint iBufferLength, ref uint needLength);
@@ -434,7 +434,7 @@ namespace SelnoNia
             public static extern int DUT_RT_GetClientListIcon(IntPtr handle, string mac_address, ref uint image_type, IntPtr pbuffer, uint buffer_length, ref uint ret_image_size, ref uint ret_crcsum);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetClientListIconMD5(IntPtr handle, string client_mac_list, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetClientListIconMD5(IntPtr handle, string client_mac_list, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetClientListName(IntPtr handle, IntPtr pInBuffer, uint bufLen, ref uint outlen);
@@ -473,22 +473,22 @@ namespace SelnoNia
             public static extern int DUT_RT_GetDeviceName(IntPtr handle, IntPtr pInBuffer, int bufferLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_getDiagEthTraffic(IntPtr handle, string mac_address, uint conn_arch_mode, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_getDiagEthTraffic(IntPtr handle, string mac_address, uint conn_arch_mode, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetDiagWiFiTraffic(IntPtr handle, string mac_address, string wifi_band_mac, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetDiagWiFiTraffic(IntPtr handle, string mac_address, string wifi_band_mac, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetDNSConfig(IntPtr handle, IntPtr pbuffer, uint ret_length);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetDNSFilterConfig(IntPtr handle, ref uint filter_enable, ref uint filter_mode, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetDNSFilterConfig(IntPtr handle, ref uint filter_enable, ref uint filter_mode, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetDNSFilterModeList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetDNSFilterModeList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetDualWanConfig(IntPtr handle, ref uint dualwan_enable, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetDualWanConfig(IntPtr handle, ref uint dualwan_enable, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetELinkModeStatus(IntPtr handle, ref uint elink_mode_enable, ref uint amas_disable);
@@ -500,7 +500,7 @@ namespace SelnoNia
             public static extern int DUT_RT_GetEncryptWifiResult(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetFeatureDefine(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetFeatureDefine(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetFeedbackLog_Download(IntPtr handle, string filename, FileTransferProgressCallback feedbackLogDownloadProgressCB);
@@ -512,19 +512,19 @@ namespace SelnoNia
             public static extern int DUT_RT_GetFTPService(IntPtr handle, IntPtr pInBuffer, int bufferLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetGroupTimeQuotaProfileList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetGroupTimeQuotaProfileList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetGroupTimeQuotaTodayList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetGroupTimeQuotaTodayList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetGroupTimeQuotaUsedFlowInDay(IntPtr handle, string group_name, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetGroupTimeQuotaUsedFlowInDay(IntPtr handle, string group_name, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetGroupTimeQuotaUsedStateInDay(IntPtr handle, string group_name, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetGroupTimeQuotaUsedStateInDay(IntPtr handle, string group_name, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetGroupTimeQuotaUsedTimeInWeek(IntPtr handle, string group_name, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetGroupTimeQuotaUsedTimeInWeek(IntPtr handle, string group_name, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetGuestWireless(IntPtr handle, uint wlanif_index, uint guestif_index, IntPtr infobufptr, uint length);
@@ -542,7 +542,7 @@ namespace SelnoNia
             public static extern int DUT_RT_GetIFTTTPinCode(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetIPV6PlusPortDetect(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetIPV6PlusPortDetect(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetLabelMacAddr(IntPtr handle, IntPtr pLabelMacAddr, uint bufferSize);
@@ -560,7 +560,7 @@ namespace SelnoNia
             public static extern int DUT_RT_GetLANIPTVProfile(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetLEDGScheme(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetLEDGScheme(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetLoginTokenInfo(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
@@ -611,7 +611,7 @@ namespace SelnoNia
             public static extern int DUT_RT_GetParentalControl(IntPtr handle, IntPtr pInBuffer, uint bufLen);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetParentalControlReward(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetParentalControlReward(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetPortForward(IntPtr handle, ref uint enable, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
@@ -629,13 +629,13 @@ namespace SelnoNia
             public static extern int DUT_RT_GetQoSBandwidthLimiter(IntPtr handle, IntPtr pInBuffer, uint bufLen);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetQOSGeForceNowState(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetQOSGeForceNowState(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetQOSGeForceNowUpnpState(IntPtr handle, ref uint enable);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetQOSMobileDevModeClientList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetQOSMobileDevModeClientList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetQoSROGFirstRuleList(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
@@ -662,13 +662,13 @@ namespace SelnoNia
             public static extern int DUT_RT_GetRoamingAssist(IntPtr handle, IntPtr pbuffer, uint ret_length, ref uint real_length);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetSambaAccountList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetSambaAccountList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetSambaService(IntPtr handle, IntPtr pInBuffer, int bufferLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetSerialNumber(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetSerialNumber(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetServicePreSetQoS(IntPtr handle, string jsonBuffer, ref uint service);
@@ -677,7 +677,7 @@ namespace SelnoNia
             public static extern int DUT_RT_GetSmartSync(IntPtr handle, IntPtr pInBuffer);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetSystemStatus(IntPtr handle, IntPtr ok, int SMARTSYNC_PATHNAME_MAXLEN);
+            public static extern int DUT_RT_GetSystemStatus(IntPtr handle, IntPtr buffer, int maxBufferLen);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetTelnet(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
@@ -692,7 +692,7 @@ namespace SelnoNia
             public static extern int DUT_RT_GetTimeZoneInfo(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetTMicroAESEncryptData(string payload_str, uint aes_key_type, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetTMicroAESEncryptData(string payload_str, uint aes_key_type, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetTrafficAnalyze(IntPtr handle, IntPtr pbuffer, uint ret_length, ref uint real_length);
@@ -713,28 +713,28 @@ namespace SelnoNia
             public static extern int DUT_RT_GetVPNIGPreShareKey(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetVPNServ_DecodeIGShareLink(string ticket, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetVPNServ_DecodeIGShareLink(string ticket, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetVPNServ_IGGuestConfig(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetVPNServ_IGGuestConfig(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetVPNServ_IGShareLink(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetVPNServ_IGShareLink(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetVPNServ_IKEV2CertFile(IntPtr handle, uint type, string filename, FileTransferProgressCallback configDownloadProgressCB);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetVPNServ_IPSECCertInfo(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetVPNServ_IPSECCertInfo(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetVPNServ_IPSECClientList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetVPNServ_IPSECClientList(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetVPNServ_IPSECConnState(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetVPNServ_IPSECConnState(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetVPNServ_IPSECProfile(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetVPNServ_IPSECProfile(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetVPNServ_ReNewIKEV2CertFile(IntPtr handle, uint type, string filename, FileTransferProgressCallback configDownloadProgressCB);
@@ -752,7 +752,7 @@ namespace SelnoNia
             public static extern int DUT_RT_GetWifiProbeStatus(IntPtr handle, IntPtr pRuleForJson, uint allocLen, ref uint neededLen);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_GetWirelessBandType(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_GetWirelessBandType(IntPtr handle, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_GetWirelessConfig(IntPtr handle, IntPtr pInBuffer, uint bufLen, ref uint retJsonLen);
@@ -818,7 +818,7 @@ namespace SelnoNia
             public static extern int DUT_RT_RestartService(IntPtr handle);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_SecurityAssessment(IntPtr handle, IntPtr aa, int SMARTSYNC_PATHNAME_MAXLEN);
+            public static extern int DUT_RT_SecurityAssessment(IntPtr handle, IntPtr buffer, int maxBufferLen);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_SendFeedbackMailToFRS(string jsonBuffer);
@@ -1034,7 +1034,7 @@ namespace SelnoNia
             public static extern int DUT_RT_SetVPNIGConfig(IntPtr handle, uint enable, string jsonBuffer);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUT_RT_SetVPNServ_EnableIGGuest(string jsonBuffer, IntPtr pJsonBuf, uint nReplyBufLen, ref uint retCode);
+            public static extern int DUT_RT_SetVPNServ_EnableIGGuest(string jsonBuffer, IntPtr pJsonBuf, uint nReplyBufLen, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUT_RT_SetVPNServ_IGGuestConfig(IntPtr handle, int enable, string jsonBuffer);
@@ -1166,7 +1166,7 @@ namespace SelnoNia
             public static extern void DUTUtil_FreeHandle(IntPtr handle);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUTUtil_GetHeaderInfo(IntPtr handle, IntPtr infobufptr, uint length, ref uint pdwFlag);
+            public static extern int DUTUtil_GetHeaderInfo(IntPtr handle, IntPtr infobufptr, uint length, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern int DUTUtil_GetLastError(IntPtr handle, ref int dut_result_code, ref int curl_result_code, ref int dut_set_status_code);
@@ -1187,16 +1187,16 @@ namespace SelnoNia
             public static extern uint DUTUtil_InetAtoN(string inaddr);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern IntPtr DUTUtil_InetNtoA(uint inaddr, IntPtr aa);
+            public static extern IntPtr DUTUtil_InetNtoA(uint inaddr, IntPtr buffer);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUTUtil_InfosvDiscover(uint waitfor_msec, IntPtr infobufptr, uint length, ref uint pdwFlag);
+            public static extern int DUTUtil_InfosvDiscover(uint waitfor_msec, IntPtr infobufptr, uint length, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUTUtil_InfosvDiscoverBySubnet(uint waitfor_msec, uint transmits, string broadcast_ip, IntPtr infobufptr, uint length, ref uint pdwFlag);
+            public static extern int DUTUtil_InfosvDiscoverBySubnet(uint waitfor_msec, uint transmits, string broadcast_ip, IntPtr infobufptr, uint length, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-            public static extern int DUTUtil_InfosvDiscovers(uint waitfor_msec, uint transmits, IntPtr infobufptr, uint length, ref uint pdwFlag);
+            public static extern int DUTUtil_InfosvDiscovers(uint waitfor_msec, uint transmits, IntPtr infobufptr, uint length, ref uint neededLength);
 
             [DllImport(DllName, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
             public static extern IntPtr DUTUtil_Init(string hostIP, int hostPort, int protocolType, IntPtr userData);

@@ -12,7 +12,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getLEDGScheme(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 1024;
             int nResult = -1;
 
@@ -25,8 +25,8 @@ namespace SelnoNia
                 // nothing, for example on failure.
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
-                // retCode is not checked here, so a reply longer than 1024 bytes is not retried.
-                nResult = NativeMethods.DUT_RT_GetLEDGScheme(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                // neededLength is not checked here, so a reply longer than 1024 bytes is not retried.
+                nResult = NativeMethods.DUT_RT_GetLEDGScheme(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 // The reply is read as ANSI text up to the first zero byte, whatever the return
                 // value, so on failure it may hold partial or empty text.
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
@@ -43,7 +43,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getQOSMobileDevModeClientList(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 1024;
             int nResult = -1;
 
@@ -52,7 +52,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
-                nResult = NativeMethods.DUT_RT_GetQOSMobileDevModeClientList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetQOSMobileDevModeClientList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -104,7 +104,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getVPNServ_IPSECClientList(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 2048;
             int nResult = -1;
 
@@ -113,7 +113,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
-                nResult = NativeMethods.DUT_RT_GetVPNServ_IPSECClientList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetVPNServ_IPSECClientList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -136,7 +136,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getVPNServ_IPSECCertInfo(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 2048;
             int nResult = -1;
 
@@ -145,7 +145,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
-                nResult = NativeMethods.DUT_RT_GetVPNServ_IPSECCertInfo(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetVPNServ_IPSECCertInfo(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -160,7 +160,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getVPNServ_IPSECProfile(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 2048;
             int nResult = -1;
 
@@ -169,7 +169,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
-                nResult = NativeMethods.DUT_RT_GetVPNServ_IPSECProfile(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetVPNServ_IPSECProfile(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -191,7 +191,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getVPNServ_IPSECConnState(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 2048;
             int nResult = -1;
 
@@ -200,7 +200,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
-                nResult = NativeMethods.DUT_RT_GetVPNServ_IPSECConnState(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetVPNServ_IPSECConnState(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -216,7 +216,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getClientListIconMD5(string client_mac_list, ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             // The reply size here is SMARTSYNC_PATHNAME_MAXLEN rather than a fixed number, and a
             // longer reply is not retried.
             int nReplyBufLen = SMARTSYNC_PATHNAME_MAXLEN;
@@ -229,7 +229,7 @@ namespace SelnoNia
 
                 // client_mac_list is passed through as given. The expected format is MAC entries
                 // ending in '.' and separated by ';'.
-                nResult = NativeMethods.DUT_RT_GetClientListIconMD5(hDUT, client_mac_list, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetClientListIconMD5(hDUT, client_mac_list, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -254,7 +254,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getParentalControlReward(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = SMARTSYNC_PATHNAME_MAXLEN;
             int nResult = -1;
 
@@ -263,7 +263,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
-                nResult = NativeMethods.DUT_RT_GetParentalControlReward(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetParentalControlReward(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -286,7 +286,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getWirelessBandType(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 512;
             int nResult = -1;
 
@@ -297,16 +297,16 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
 
-                nResult = NativeMethods.DUT_RT_GetWirelessBandType(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetWirelessBandType(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
 
-                // The library reports the size it needs in retCode when the reply does not fit.
-                // Example: the first call gets 512, retCode comes back as 1500, so the retry
+                // The library reports the size it needs in neededLength when the reply does not fit.
+                // Example: the first call gets 512, neededLength comes back as 1500, so the retry
                 // allocates 1501 bytes and passes 1500. There is only one retry; if the second
                 // call also fails, its result and whatever text it wrote are returned as they are.
-                if (nResult != 0 && retCode > nReplyBufLen)
+                if (nResult != 0 && neededLength > nReplyBufLen)
                 { // nReplyBufLen is too small
-                    nReplyBufLen = (int)retCode;
+                    nReplyBufLen = (int)neededLength;
                     // The old buffer is freed before pJsonBuf is reassigned. The finally block
                     // then frees only the newer buffer, so each allocation is released exactly
                     // once.
@@ -316,7 +316,7 @@ namespace SelnoNia
                     // The new buffer is zeroed again so that a short or failed second reply still
                     // reads as a terminated string.
                     RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
-                    nResult = NativeMethods.DUT_RT_GetWirelessBandType(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                    nResult = NativeMethods.DUT_RT_GetWirelessBandType(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                     retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
                 }
             }
@@ -332,7 +332,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getFeatureDefine(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 512;
             int nResult = -1;
 
@@ -343,19 +343,19 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
 
-                nResult = NativeMethods.DUT_RT_GetFeatureDefine(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetFeatureDefine(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
 
-                // Retry once with the size the library reported in retCode, for example 512 -> 900
+                // Retry once with the size the library reported in neededLength, for example 512 -> 900
                 // bytes plus one for the terminator.
-                if (nResult != 0 && retCode > nReplyBufLen)
+                if (nResult != 0 && neededLength > nReplyBufLen)
                 { // nReplyBufLen is too small
-                    nReplyBufLen = (int)retCode;
+                    nReplyBufLen = (int)neededLength;
                     Marshal.FreeHGlobal(pJsonBuf);
                     pJsonBuf = Marshal.AllocHGlobal(nReplyBufLen + 1);
 
                     RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
-                    nResult = NativeMethods.DUT_RT_GetFeatureDefine(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                    nResult = NativeMethods.DUT_RT_GetFeatureDefine(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                     retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
                 }
             }
@@ -378,7 +378,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getVPNServ_IGShareLink(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 512;
             int nResult = -1;
 
@@ -389,19 +389,19 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
 
-                nResult = NativeMethods.DUT_RT_GetVPNServ_IGShareLink(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetVPNServ_IGShareLink(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
 
                 // When the share link does not fit in 512 bytes, the call is repeated once with
-                // the size reported in retCode.
-                if (nResult != 0 && retCode > nReplyBufLen)
+                // the size reported in neededLength.
+                if (nResult != 0 && neededLength > nReplyBufLen)
                 { // nReplyBufLen is too small
-                    nReplyBufLen = (int)retCode;
+                    nReplyBufLen = (int)neededLength;
                     Marshal.FreeHGlobal(pJsonBuf);
                     pJsonBuf = Marshal.AllocHGlobal(nReplyBufLen + 1);
 
                     RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
-                    nResult = NativeMethods.DUT_RT_GetVPNServ_IGShareLink(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                    nResult = NativeMethods.DUT_RT_GetVPNServ_IGShareLink(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                     retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
                 }
             }
@@ -420,7 +420,7 @@ namespace SelnoNia
         {
             // This method is static and uses no device handle, so it can run before a device is
             // opened.
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 2048;
             int nResult = -1;
 
@@ -430,7 +430,7 @@ namespace SelnoNia
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
                 // Only the ticket string is sent. No hDUT is involved.
-                nResult = NativeMethods.DUT_RT_GetVPNServ_DecodeIGShareLink(ticket, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetVPNServ_DecodeIGShareLink(ticket, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -448,7 +448,7 @@ namespace SelnoNia
         {
             // This method is static and works without a device handle. The reply is limited to
             // SMARTSYNC_PATHNAME_MAXLEN bytes.
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = SMARTSYNC_PATHNAME_MAXLEN; 
             int nResult = -1;
 
@@ -457,7 +457,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
-                nResult = NativeMethods.DUT_RT_SetVPNServ_EnableIGGuest(jsonBuffer, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_SetVPNServ_EnableIGGuest(jsonBuffer, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -472,7 +472,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getVPNServ_IGGuestConfig(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = SMARTSYNC_PATHNAME_MAXLEN;
             int nResult = -1;
 
@@ -483,19 +483,19 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
 
-                nResult = NativeMethods.DUT_RT_GetVPNServ_IGGuestConfig(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetVPNServ_IGGuestConfig(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
 
                 // When the guest configuration does not fit, the call is repeated once at the size
-                // the library reported in retCode.
-                if (nResult != 0 && retCode > nReplyBufLen)
+                // the library reported in neededLength.
+                if (nResult != 0 && neededLength > nReplyBufLen)
                 { // nReplyBufLen is too small
-                    nReplyBufLen = (int)retCode;
+                    nReplyBufLen = (int)neededLength;
                     Marshal.FreeHGlobal(pJsonBuf);
                     pJsonBuf = Marshal.AllocHGlobal(nReplyBufLen + 1);
 
                     RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
-                    nResult = NativeMethods.DUT_RT_GetVPNServ_IGGuestConfig(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                    nResult = NativeMethods.DUT_RT_GetVPNServ_IGGuestConfig(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                     retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
                 }
             }
@@ -522,7 +522,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getGroupTimeQuotaProfileList(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 8192;
             int nResult = -1;
 
@@ -533,19 +533,19 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
 
-                nResult = NativeMethods.DUT_RT_GetGroupTimeQuotaProfileList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetGroupTimeQuotaProfileList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
 
                 // A retry happens only on a non-zero result that also reports a needed size larger
                 // than 8192. Other failures return directly.
-                if (nResult != 0 && retCode > nReplyBufLen)
+                if (nResult != 0 && neededLength > nReplyBufLen)
                 { // nReplyBufLen is too small
-                    nReplyBufLen = (int)retCode;
+                    nReplyBufLen = (int)neededLength;
                     Marshal.FreeHGlobal(pJsonBuf);
                     pJsonBuf = Marshal.AllocHGlobal(nReplyBufLen + 1);
 
                     RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
-                    nResult = NativeMethods.DUT_RT_GetGroupTimeQuotaProfileList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                    nResult = NativeMethods.DUT_RT_GetGroupTimeQuotaProfileList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                     retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
                 }
             }
@@ -611,7 +611,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getGroupTimeQuotaTodayList(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 8192;
             int nResult = -1;
 
@@ -620,19 +620,19 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
 
-                nResult = NativeMethods.DUT_RT_GetGroupTimeQuotaTodayList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetGroupTimeQuotaTodayList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
 
-                // Same single retry as the profile list: reallocate to retCode plus one byte and
+                // Same single retry as the profile list: reallocate to neededLength plus one byte and
                 // call again.
-                if (nResult != 0 && retCode > nReplyBufLen)
+                if (nResult != 0 && neededLength > nReplyBufLen)
                 { // nReplyBufLen is too small
-                    nReplyBufLen = (int)retCode;
+                    nReplyBufLen = (int)neededLength;
                     Marshal.FreeHGlobal(pJsonBuf);
                     pJsonBuf = Marshal.AllocHGlobal(nReplyBufLen + 1);
 
                     RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
-                    nResult = NativeMethods.DUT_RT_GetGroupTimeQuotaTodayList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                    nResult = NativeMethods.DUT_RT_GetGroupTimeQuotaTodayList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                     retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
                 }
             }
@@ -649,7 +649,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getGroupTimeQuotaUsedTimeInWeek(string group_name, ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = SMARTSYNC_PATHNAME_MAXLEN;
             int nResult = -1;
 
@@ -660,7 +660,7 @@ namespace SelnoNia
 
                 // group_name is marshaled as a string parameter, and the reply is limited to
                 // SMARTSYNC_PATHNAME_MAXLEN with no retry.
-                nResult = NativeMethods.DUT_RT_GetGroupTimeQuotaUsedTimeInWeek(hDUT, group_name, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetGroupTimeQuotaUsedTimeInWeek(hDUT, group_name, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -676,7 +676,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getGroupTimeQuotaUsedFlowInDay(string group_name, ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = SMARTSYNC_PATHNAME_MAXLEN;
             int nResult = -1;
 
@@ -685,7 +685,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
-                nResult = NativeMethods.DUT_RT_GetGroupTimeQuotaUsedFlowInDay(hDUT, group_name, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetGroupTimeQuotaUsedFlowInDay(hDUT, group_name, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -701,7 +701,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getGroupTimeQuotaUsedStateInDay(string group_name, ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = SMARTSYNC_PATHNAME_MAXLEN;
             int nResult = -1;
 
@@ -710,7 +710,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
-                nResult = NativeMethods.DUT_RT_GetGroupTimeQuotaUsedStateInDay(hDUT, group_name, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetGroupTimeQuotaUsedStateInDay(hDUT, group_name, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -725,30 +725,30 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getSambaAccountList(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 2048;
             int nResult = -1;
 
             // Account lists start at 2048 bytes plus a terminator and are retried once at the size
-            // in retCode if they do not fit.
+            // in neededLength if they do not fit.
             IntPtr pJsonBuf = Marshal.AllocHGlobal(nReplyBufLen + 1);
             try
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
 
-                nResult = NativeMethods.DUT_RT_GetSambaAccountList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetSambaAccountList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
 
                 // Only a failure that reports a larger needed size triggers the second call. Its
                 // result replaces the first.
-                if (nResult != 0 && retCode > nReplyBufLen)
+                if (nResult != 0 && neededLength > nReplyBufLen)
                 { // nReplyBufLen is too small
-                    nReplyBufLen = (int)retCode;
+                    nReplyBufLen = (int)neededLength;
                     Marshal.FreeHGlobal(pJsonBuf);
                     pJsonBuf = Marshal.AllocHGlobal(nReplyBufLen + 1);
 
                     RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
-                    nResult = NativeMethods.DUT_RT_GetSambaAccountList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                    nResult = NativeMethods.DUT_RT_GetSambaAccountList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                     retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
                 }
             }
@@ -764,7 +764,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getSerialNumber(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 2048;
             int nResult = -1;
 
@@ -773,7 +773,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
-                nResult = NativeMethods.DUT_RT_GetSerialNumber(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetSerialNumber(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -805,7 +805,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getDualWanConfig(ref uint dualwan_enable, ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 2048;
             int nResult = -1;
 
@@ -816,19 +816,19 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
 
-                nResult = NativeMethods.DUT_RT_GetDualWanConfig(hDUT, ref dualwan_enable, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetDualWanConfig(hDUT, ref dualwan_enable, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
 
                 // The retry repeats the whole query, including the enable flag, at the size the
                 // library reported.
-                if (nResult != 0 && retCode > nReplyBufLen)
+                if (nResult != 0 && neededLength > nReplyBufLen)
                 { // nReplyBufLen is too small
-                    nReplyBufLen = (int)retCode;
+                    nReplyBufLen = (int)neededLength;
                     Marshal.FreeHGlobal(pJsonBuf);
                     pJsonBuf = Marshal.AllocHGlobal(nReplyBufLen + 1);
 
                     RtlZeroMemory(pJsonBuf, nReplyBufLen + 1);
-                    nResult = NativeMethods.DUT_RT_GetDualWanConfig(hDUT, ref dualwan_enable, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                    nResult = NativeMethods.DUT_RT_GetDualWanConfig(hDUT, ref dualwan_enable, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                     retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
                 }
             }
@@ -846,7 +846,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getDiagEthTraffic(string mac_address, uint conn_arch_mode, ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = SMARTSYNC_PATHNAME_MAXLEN;
             int nResult = -1;
 
@@ -856,7 +856,7 @@ namespace SelnoNia
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
                 // conn_arch_mode selects the period: 0 = all, 1 = daily, 2 = weekly, 3 = monthly.
-                nResult = NativeMethods.DUT_RT_getDiagEthTraffic(hDUT, mac_address, conn_arch_mode, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_getDiagEthTraffic(hDUT, mac_address, conn_arch_mode, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -873,7 +873,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getDiagWiFiTraffic(string mac_address, string wifi_band_mac, ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = SMARTSYNC_PATHNAME_MAXLEN;
             int nResult = -1;
 
@@ -884,7 +884,7 @@ namespace SelnoNia
 
                 // wifi_band_mac restricts the search to the listed band MACs. Interfaces that are
                 // not listed are excluded.
-                nResult = NativeMethods.DUT_RT_GetDiagWiFiTraffic(hDUT, mac_address, wifi_band_mac, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetDiagWiFiTraffic(hDUT, mac_address, wifi_band_mac, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -899,7 +899,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getQOSGeForceNowState(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = SMARTSYNC_PATHNAME_MAXLEN;
             int nResult = -1;
 
@@ -908,7 +908,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
-                nResult = NativeMethods.DUT_RT_GetQOSGeForceNowState(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetQOSGeForceNowState(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -952,7 +952,7 @@ namespace SelnoNia
         {
             // This method is static and works without a device handle. The output is limited to
             // 1024 bytes.
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 1024;
             int nResult = -1;
 
@@ -962,7 +962,7 @@ namespace SelnoNia
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
                 // aes_key_type selects the key: 1 or 2, as listed in the summary.
-                nResult = NativeMethods.DUT_RT_GetTMicroAESEncryptData(payload_str, aes_key_type, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetTMicroAESEncryptData(payload_str, aes_key_type, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -977,7 +977,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getIPV6PlusPortDetect(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 1024;
             int nResult = -1;
 
@@ -986,7 +986,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
-                nResult = NativeMethods.DUT_RT_GetIPV6PlusPortDetect(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetIPV6PlusPortDetect(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -1001,7 +1001,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getDNSFilterModeList(ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 2048;
             int nResult = -1;
 
@@ -1010,7 +1010,7 @@ namespace SelnoNia
             {
                 RtlZeroMemory(pJsonBuf, nReplyBufLen);
 
-                nResult = NativeMethods.DUT_RT_GetDNSFilterModeList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetDNSFilterModeList(hDUT, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally
@@ -1027,7 +1027,7 @@ namespace SelnoNia
         /// <returns>int 0 = successful，other = failed</returns>
         public int RT_getDNSFilterConfig(ref uint filter_enable, ref uint filter_mode, ref string retJsonBuffer)
         {
-            uint retCode = 0;
+            uint neededLength = 0;
             int nReplyBufLen = 1024;
             int nResult = -1;
 
@@ -1038,7 +1038,7 @@ namespace SelnoNia
 
                 // Both flags are written through ref before the JSON text is read. filter_mode 0 =
                 // light, 1 = strict.
-                nResult = NativeMethods.DUT_RT_GetDNSFilterConfig(hDUT, ref filter_enable, ref filter_mode, pJsonBuf, (uint)nReplyBufLen, ref retCode);
+                nResult = NativeMethods.DUT_RT_GetDNSFilterConfig(hDUT, ref filter_enable, ref filter_mode, pJsonBuf, (uint)nReplyBufLen, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(pJsonBuf);
             }
             finally

@@ -218,11 +218,11 @@ namespace SelnoNia
         public static IntPtr inetNtoA(uint inaddr)
         {
             int length = 16;
-            IntPtr aa = Marshal.AllocHGlobal(length);
+            IntPtr buffer = Marshal.AllocHGlobal(length);
             // Clear memory
-            RtlZeroMemory(aa, length);
-            aa = DUTUtil.NativeMethods.DUTUtil_InetNtoA(inaddr, aa);
-            return aa;
+            RtlZeroMemory(buffer, length);
+            buffer = DUTUtil.NativeMethods.DUTUtil_InetNtoA(inaddr, buffer);
+            return buffer;
         }
 
         /// <summary>
@@ -365,7 +365,7 @@ namespace SelnoNia
         /// <returns>If the call fails, the int return value is nonezero</returns>
         public int getHeaderInfo(ref string retJsonBuffer)
         {
-            uint pdwFlag = 0;
+            uint neededLength = 0;
             int length = MAX_INFOSV_DISCOVER;
             int ret = -1;
 
@@ -375,8 +375,8 @@ namespace SelnoNia
             {
                 // Clear memory
                 RtlZeroMemory(infobufptr, length + 1);
-                // pdwFlag is filled in by the library here, but this method does not retry on it.
-                ret = DUTUtil.NativeMethods.DUTUtil_GetHeaderInfo(this.hDUT, infobufptr, (uint)length, ref pdwFlag);
+                // neededLength is filled in by the library here, but this method does not retry on it.
+                ret = DUTUtil.NativeMethods.DUTUtil_GetHeaderInfo(this.hDUT, infobufptr, (uint)length, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(infobufptr);
             }
             finally
@@ -459,37 +459,37 @@ namespace SelnoNia
         /// <returns>If the call fails, the int return value is nonezero</returns>
         public static int infosvDiscover(uint waitfor_msec, ref string retJsonBuffer)
         {
-            uint pdwFlag = 0;
+            uint neededLength = 0;
             int length = MAX_INFOSV_DISCOVER;
             int ret = -1;
 
             IntPtr infobufptr = Marshal.AllocHGlobal(length + 1);
-            // pdwFlag must start at 0 before each native call, so that a stale size is not read as
+            // neededLength must start at 0 before each native call, so that a stale size is not read as
             // the required length.
-            pdwFlag = 0;
+            neededLength = 0;
             try
             {
                 // Clear memory
                 RtlZeroMemory(infobufptr, length + 1);
-                ret = DUTUtil.NativeMethods.DUTUtil_InfosvDiscover(waitfor_msec, infobufptr, (uint)length, ref pdwFlag);
+                ret = DUTUtil.NativeMethods.DUTUtil_InfosvDiscover(waitfor_msec, infobufptr, (uint)length, ref neededLength);
 
-                // Retry once when the native call fails and reports, in pdwFlag, a size larger
+                // Retry once when the native call fails and reports, in neededLength, a size larger
                 // than the buffer. For example, 1024 bytes are too small when the reply is 3000,
                 // so the second buffer is 3001 bytes. A third call is never made, so a reply that
                 // grows between the two calls comes back as a failure.
-                if (ret != 0 && pdwFlag > length)
+                if (ret != 0 && neededLength > length)
                 {
-                    // Taking the required size from pdwFlag is what lets a large discovery reply
+                    // Taking the required size from neededLength is what lets a large discovery reply
                     // be read in full rather than cut off.
-                    length = (int)pdwFlag;
+                    length = (int)neededLength;
                     Marshal.FreeHGlobal(infobufptr);
 
                     infobufptr = Marshal.AllocHGlobal(length + 1);
-                    pdwFlag = 0;
+                    neededLength = 0;
 
                     // Clear memory
                     RtlZeroMemory(infobufptr, length + 1);
-                    ret = DUTUtil.NativeMethods.DUTUtil_InfosvDiscover(waitfor_msec, infobufptr, (uint)length, ref pdwFlag);
+                    ret = DUTUtil.NativeMethods.DUTUtil_InfosvDiscover(waitfor_msec, infobufptr, (uint)length, ref neededLength);
                 }
 
                 retJsonBuffer = Marshal.PtrToStringAnsi(infobufptr);
@@ -511,7 +511,7 @@ namespace SelnoNia
         /// <returns>If the call fails, the int return value is nonezero</returns>
         public static int infosvDiscovers(uint waitfor_msec, uint transmits, ref string retJsonBuffer)
         {
-            uint pdwFlag = 0;
+            uint neededLength = 0;
             int length = MAX_INFOSV_DISCOVER;
             int ret = -1;
 
@@ -520,26 +520,26 @@ namespace SelnoNia
             // allocated.
             length *= (int)transmits;
             IntPtr infobufptr = Marshal.AllocHGlobal(length + 1);
-            pdwFlag = 0;
+            neededLength = 0;
             try
             {
                 // Clear memory
                 RtlZeroMemory(infobufptr, length + 1);
-                ret = DUTUtil.NativeMethods.DUTUtil_InfosvDiscovers(waitfor_msec, transmits, infobufptr, (uint)length, ref pdwFlag);
+                ret = DUTUtil.NativeMethods.DUTUtil_InfosvDiscovers(waitfor_msec, transmits, infobufptr, (uint)length, ref neededLength);
 
                 // Same single grow-and-retry as infosvDiscover, keyed on a failed call with
-                // pdwFlag above the current length.
-                if (ret != 0 && pdwFlag > length)
+                // neededLength above the current length.
+                if (ret != 0 && neededLength > length)
                 {
-                    length = (int)pdwFlag;
+                    length = (int)neededLength;
                     Marshal.FreeHGlobal(infobufptr);
 
                     infobufptr = Marshal.AllocHGlobal(length + 1);
-                    pdwFlag = 0;
+                    neededLength = 0;
 
                     // Clear memory
                     RtlZeroMemory(infobufptr, length + 1);
-                    ret = DUTUtil.NativeMethods.DUTUtil_InfosvDiscovers(waitfor_msec, transmits, infobufptr, (uint)length, ref pdwFlag);
+                    ret = DUTUtil.NativeMethods.DUTUtil_InfosvDiscovers(waitfor_msec, transmits, infobufptr, (uint)length, ref neededLength);
                 }
 
                 retJsonBuffer = Marshal.PtrToStringAnsi(infobufptr);
@@ -562,7 +562,7 @@ namespace SelnoNia
         /// <returns>If the call fails, the int return value is nonezero</returns>
         public static int infosvDiscoverBySubnet(uint waitfor_msec, uint transmits, string broadcast_ip, ref string retJsonBuffer)
         {
-            uint pdwFlag = 0;
+            uint neededLength = 0;
             int length = MAX_INFOSV_DISCOVER;
             int ret = -1;
 
@@ -570,26 +570,26 @@ namespace SelnoNia
             // transmits give 2048 bytes.
             length *= (int)transmits;
             IntPtr infobufptr = Marshal.AllocHGlobal(length + 1);
-            pdwFlag = 0;
+            neededLength = 0;
             try
             {
                 // Clear memory
                 RtlZeroMemory(infobufptr, length + 1);
-                ret = DUTUtil.NativeMethods.DUTUtil_InfosvDiscoverBySubnet(waitfor_msec, transmits, broadcast_ip, infobufptr, (uint)length, ref pdwFlag);
+                ret = DUTUtil.NativeMethods.DUTUtil_InfosvDiscoverBySubnet(waitfor_msec, transmits, broadcast_ip, infobufptr, (uint)length, ref neededLength);
 
-                // One retry with the size reported in pdwFlag, when the first call fails for lack
+                // One retry with the size reported in neededLength, when the first call fails for lack
                 // of room.
-                if (ret != 0 && pdwFlag > length)
+                if (ret != 0 && neededLength > length)
                 {
-                    length = (int)pdwFlag;
+                    length = (int)neededLength;
                     Marshal.FreeHGlobal(infobufptr);
 
                     infobufptr = Marshal.AllocHGlobal(length + 1);
-                    pdwFlag = 0;
+                    neededLength = 0;
 
                     // Clear memory
                     RtlZeroMemory(infobufptr, length + 1);
-                    ret = DUTUtil.NativeMethods.DUTUtil_InfosvDiscoverBySubnet(waitfor_msec, transmits, broadcast_ip, infobufptr, (uint)length, ref pdwFlag);
+                    ret = DUTUtil.NativeMethods.DUTUtil_InfosvDiscoverBySubnet(waitfor_msec, transmits, broadcast_ip, infobufptr, (uint)length, ref neededLength);
                 }
 
                 retJsonBuffer = Marshal.PtrToStringAnsi(infobufptr);
@@ -832,18 +832,18 @@ namespace SelnoNia
             int ret = -1;
             // The system status reply uses the 4096-byte path-size constant as its buffer, plus
             // one byte that stays NUL as the terminator.
-            IntPtr ok = Marshal.AllocHGlobal(SMARTSYNC_PATHNAME_MAXLEN + 1);
+            IntPtr buffer = Marshal.AllocHGlobal(SMARTSYNC_PATHNAME_MAXLEN + 1);
 
             try
             {
                 // Clear memory
-                RtlZeroMemory(ok, SMARTSYNC_PATHNAME_MAXLEN + 1);
-                ret = DUTUtil.NativeMethods.DUT_RT_GetSystemStatus(this.hDUT, ok, SMARTSYNC_PATHNAME_MAXLEN);
-                result_json = Marshal.PtrToStringAnsi(ok);
+                RtlZeroMemory(buffer, SMARTSYNC_PATHNAME_MAXLEN + 1);
+                ret = DUTUtil.NativeMethods.DUT_RT_GetSystemStatus(this.hDUT, buffer, SMARTSYNC_PATHNAME_MAXLEN);
+                result_json = Marshal.PtrToStringAnsi(buffer);
             }
             finally
             {
-                Marshal.FreeHGlobal(ok);
+                Marshal.FreeHGlobal(buffer);
             }
 
             return ret;
@@ -859,18 +859,18 @@ namespace SelnoNia
             int ret = -1;
             // Same fixed 4096 + 1 byte buffer as RT_getSystemStatus. Longer replies are not
             // retried.
-            IntPtr aa = Marshal.AllocHGlobal(SMARTSYNC_PATHNAME_MAXLEN + 1);
+            IntPtr buffer = Marshal.AllocHGlobal(SMARTSYNC_PATHNAME_MAXLEN + 1);
 
             try
             {
                 // Clear memory
-                RtlZeroMemory(aa, SMARTSYNC_PATHNAME_MAXLEN + 1);
-                ret = DUTUtil.NativeMethods.DUT_RT_SecurityAssessment(this.hDUT, aa, SMARTSYNC_PATHNAME_MAXLEN);
-                result_json = Marshal.PtrToStringAnsi(aa);
+                RtlZeroMemory(buffer, SMARTSYNC_PATHNAME_MAXLEN + 1);
+                ret = DUTUtil.NativeMethods.DUT_RT_SecurityAssessment(this.hDUT, buffer, SMARTSYNC_PATHNAME_MAXLEN);
+                result_json = Marshal.PtrToStringAnsi(buffer);
             }
             finally
             {
-                Marshal.FreeHGlobal(aa);
+                Marshal.FreeHGlobal(buffer);
             }
 
             return ret;
@@ -883,7 +883,7 @@ namespace SelnoNia
         /// <returns></returns>
         public int RT_ClientList(ref string retJsonBuffer)
         {
-            uint pdwFlag = 0;
+            uint neededLength = 0;
             // Start with 8192 bytes for the client list. Larger lists take the retry below.
             int length = 2048 * 4;
             int ret = -1;
@@ -892,22 +892,22 @@ namespace SelnoNia
             try
             {
                 RtlZeroMemory(infobufptr, length + 1);
-                ret = DUTUtil.NativeMethods.DUT_RT_ClientList(this.hDUT, infobufptr, (uint)length, ref pdwFlag);
+                ret = DUTUtil.NativeMethods.DUT_RT_ClientList(this.hDUT, infobufptr, (uint)length, ref neededLength);
                 // The string is read even when the call fails, so the caller may get partial or
                 // empty JSON along with a nonzero result.
                 retJsonBuffer = Marshal.PtrToStringAnsi(infobufptr);
 
                 // Grow to the size the library reports and ask once more. The first buffer is
                 // freed and zeroed first, so the finally block frees only the live one.
-                if (ret != 0 && pdwFlag > length)
+                if (ret != 0 && neededLength > length)
                 {
                     Marshal.FreeHGlobal(infobufptr);
                     infobufptr = IntPtr.Zero;
 
-                    length = (int)pdwFlag;
+                    length = (int)neededLength;
                     infobufptr = Marshal.AllocHGlobal(length + 1);
                     RtlZeroMemory(infobufptr, length + 1);
-                    ret = DUTUtil.NativeMethods.DUT_RT_ClientList(this.hDUT, infobufptr, (uint)length, ref pdwFlag);
+                    ret = DUTUtil.NativeMethods.DUT_RT_ClientList(this.hDUT, infobufptr, (uint)length, ref neededLength);
                     retJsonBuffer = Marshal.PtrToStringAnsi(infobufptr);
                 }
             }
@@ -932,7 +932,7 @@ namespace SelnoNia
         /// <returns></returns>
         public int RT_getAllClientList(ref string retJsonBuffer)
         {
-            uint pdwFlag = 0;
+            uint neededLength = 0;
             int length = 2048 * 4;
             int ret = -1;
 
@@ -942,18 +942,18 @@ namespace SelnoNia
                 RtlZeroMemory(infobufptr, length + 1);
                 // Same 8192-byte first attempt and single retry as RT_ClientList, but this call
                 // includes offline clients, so its reply is more likely to need the larger buffer.
-                ret = DUTUtil.NativeMethods.DUT_RT_GetAllClientList(this.hDUT, infobufptr, (uint)length, ref pdwFlag);
+                ret = DUTUtil.NativeMethods.DUT_RT_GetAllClientList(this.hDUT, infobufptr, (uint)length, ref neededLength);
                 retJsonBuffer = Marshal.PtrToStringAnsi(infobufptr);
 
-                if (ret != 0 && pdwFlag > length)
+                if (ret != 0 && neededLength > length)
                 {
                     Marshal.FreeHGlobal(infobufptr);
                     infobufptr = IntPtr.Zero;
 
-                    length = (int)pdwFlag;
+                    length = (int)neededLength;
                     infobufptr = Marshal.AllocHGlobal(length + 1);
                     RtlZeroMemory(infobufptr, length + 1);
-                    ret = DUTUtil.NativeMethods.DUT_RT_GetAllClientList(this.hDUT, infobufptr, (uint)length, ref pdwFlag);
+                    ret = DUTUtil.NativeMethods.DUT_RT_GetAllClientList(this.hDUT, infobufptr, (uint)length, ref neededLength);
                     retJsonBuffer = Marshal.PtrToStringAnsi(infobufptr);
                 }
             }

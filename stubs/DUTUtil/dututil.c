@@ -717,12 +717,12 @@ static int discover(const char *fn, unsigned transmits, const char *bcast, char 
     free(b.p); rf_free(rf);
     return fin(NULL, fn, r, 0);
 }
-EXPORT int DUTUtil_InfosvDiscover(unsigned int waitfor_msec, char *infobufptr, unsigned int length, unsigned int *pdwFlag)
-{ return discover(__func__, 1, NULL, infobufptr, length, pdwFlag); }
-EXPORT int DUTUtil_InfosvDiscovers(unsigned int waitfor_msec, unsigned int transmits, char *infobufptr, unsigned int length, unsigned int *pdwFlag)
-{ return discover(__func__, transmits, NULL, infobufptr, length, pdwFlag); }
-EXPORT int DUTUtil_InfosvDiscoverBySubnet(unsigned int waitfor_msec, unsigned int transmits, const char *broadcast_ip, char *infobufptr, unsigned int length, unsigned int *pdwFlag)
-{ return discover(__func__, transmits, broadcast_ip ? broadcast_ip : "", infobufptr, length, pdwFlag); }
+EXPORT int DUTUtil_InfosvDiscover(unsigned int waitfor_msec, char *infobufptr, unsigned int length, unsigned int *neededLength)
+{ return discover(__func__, 1, NULL, infobufptr, length, neededLength); }
+EXPORT int DUTUtil_InfosvDiscovers(unsigned int waitfor_msec, unsigned int transmits, char *infobufptr, unsigned int length, unsigned int *neededLength)
+{ return discover(__func__, transmits, NULL, infobufptr, length, neededLength); }
+EXPORT int DUTUtil_InfosvDiscoverBySubnet(unsigned int waitfor_msec, unsigned int transmits, const char *broadcast_ip, char *infobufptr, unsigned int length, unsigned int *neededLength)
+{ return discover(__func__, transmits, broadcast_ip ? broadcast_ip : "", infobufptr, length, neededLength); }
 
 /* ---------- site survey, parent AP, repeater ---------- */
 EXPORT int DUT_GetAPList(void *handle, void *ptr, unsigned int allocat_mem_length, unsigned int *result_cnt)
@@ -893,7 +893,7 @@ EXPORT int DUT_RT_ClearClientListIcon(void *handle, const char *mac_address)
     return wend(h, __func__, rf, r, 1);
 }
 /* {"<MAC>":"<md5 of the icon>",...} for the MACs in the list (all stored icons when it names none) */
-EXPORT int DUT_RT_GetClientListIconMD5(void *handle, const char *client_mac_list, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *retCode)
+EXPORT int DUT_RT_GetClientListIconMD5(void *handle, const char *client_mac_list, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *neededLength)
 {
     H *h; RF *rf; SB b = {0}; unsigned char m[6], d[16]; char k[128]; const char *pre = "DUT_RT_ClientListIcon.";
     int r = look(handle, &h, &rf, 0), any = 0;
@@ -914,7 +914,7 @@ EXPORT int DUT_RT_GetClientListIconMD5(void *handle, const char *client_mac_list
         for (int j = 0; j < 16; j++) sb_fmt(&b, "%02x", d[j]);
         sb_add(&b, "\"");
     }
-    if (!r) { if (any) { sb_add(&b, "}"); r = put_text(b.p, pJsonBuf, nReplyBufLen, retCode, 1); } else r = R_NOTFOUND; }
+    if (!r) { if (any) { sb_add(&b, "}"); r = put_text(b.p, pJsonBuf, nReplyBufLen, neededLength, 1); } else r = R_NOTFOUND; }
     free(b.p);
     return done(h, __func__, rf, r);
 }

@@ -194,17 +194,17 @@ EXPORT int DUT_RT_GetDetectWanType(void *handle, unsigned int *type, char *pInBu
 { return rget(handle, __func__, TN, pInBuffer, bufLen, outlen, "utype", type); }
 EXPORT int DUT_RT_GetDeviceName(void *handle, char *pInBuffer, int bufferLength)
 { return rget(handle, __func__, TX, pInBuffer, bufferLength, 0, ""); }
-EXPORT int DUT_RT_getDiagEthTraffic(void *handle, const char *mac_address, unsigned int conn_arch_mode, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *retCode)
-{ return rget(handle, __func__, TN, pJsonBuf, nReplyBufLen, retCode, ""); }
-EXPORT int DUT_RT_GetDiagWiFiTraffic(void *handle, const char *mac_address, const char *wifi_band_mac, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *retCode)
-{ return rget(handle, __func__, TN, pJsonBuf, nReplyBufLen, retCode, ""); }
+EXPORT int DUT_RT_getDiagEthTraffic(void *handle, const char *mac_address, unsigned int conn_arch_mode, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *neededLength)
+{ return rget(handle, __func__, TN, pJsonBuf, nReplyBufLen, neededLength, ""); }
+EXPORT int DUT_RT_GetDiagWiFiTraffic(void *handle, const char *mac_address, const char *wifi_band_mac, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *neededLength)
+{ return rget(handle, __func__, TN, pJsonBuf, nReplyBufLen, neededLength, ""); }
 EXPORT int DUT_RT_GetDNSConfig(void *handle, char *pbuffer, unsigned int ret_length)
 { return rget(handle, __func__, TX, pbuffer, ret_length, 0, ""); }
-EXPORT int DUT_RT_GetDNSFilterConfig(void *handle, unsigned int *filter_enable, unsigned int *filter_mode, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *retCode)
-{ return rget(handle, __func__, TN, pJsonBuf, nReplyBufLen, retCode, "ufilter_enable,ufilter_mode", filter_enable, filter_mode); }
+EXPORT int DUT_RT_GetDNSFilterConfig(void *handle, unsigned int *filter_enable, unsigned int *filter_mode, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *neededLength)
+{ return rget(handle, __func__, TN, pJsonBuf, nReplyBufLen, neededLength, "ufilter_enable,ufilter_mode", filter_enable, filter_mode); }
 TEXT(DUT_RT_GetDNSFilterModeList)
-EXPORT int DUT_RT_GetDualWanConfig(void *handle, unsigned int *dualwan_enable, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *retCode)
-{ return rget(handle, __func__, TN, pJsonBuf, nReplyBufLen, retCode, "udualwan_enable", dualwan_enable); }
+EXPORT int DUT_RT_GetDualWanConfig(void *handle, unsigned int *dualwan_enable, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *neededLength)
+{ return rget(handle, __func__, TN, pJsonBuf, nReplyBufLen, neededLength, "udualwan_enable", dualwan_enable); }
 EXPORT int DUT_RT_GetELinkModeStatus(void *handle, unsigned int *elink_mode_enable, unsigned int *amas_disable)
 { return rget(handle, __func__, 0, 0, 0, 0, "uelink_mode_enable,uamas_disable", elink_mode_enable, amas_disable); }
 TEXT(DUT_RT_GetEnableBandwidth160M)
@@ -215,12 +215,12 @@ EXPORT int DUT_RT_GetFTPService(void *handle, char *pInBuffer, int bufferLength)
 { return rget(handle, __func__, TX, pInBuffer, bufferLength, 0, ""); }
 TEXT(DUT_RT_GetGroupTimeQuotaProfileList)
 TEXT(DUT_RT_GetGroupTimeQuotaTodayList)
-EXPORT int DUT_RT_GetGroupTimeQuotaUsedFlowInDay(void *handle, const char *group_name, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *retCode)
-{ return rget(handle, __func__, TN, pJsonBuf, nReplyBufLen, retCode, ""); }
-EXPORT int DUT_RT_GetGroupTimeQuotaUsedStateInDay(void *handle, const char *group_name, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *retCode)
-{ return rget(handle, __func__, TN, pJsonBuf, nReplyBufLen, retCode, ""); }
-EXPORT int DUT_RT_GetGroupTimeQuotaUsedTimeInWeek(void *handle, const char *group_name, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *retCode)
-{ return rget(handle, __func__, TN, pJsonBuf, nReplyBufLen, retCode, ""); }
+EXPORT int DUT_RT_GetGroupTimeQuotaUsedFlowInDay(void *handle, const char *group_name, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *neededLength)
+{ return rget(handle, __func__, TN, pJsonBuf, nReplyBufLen, neededLength, ""); }
+EXPORT int DUT_RT_GetGroupTimeQuotaUsedStateInDay(void *handle, const char *group_name, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *neededLength)
+{ return rget(handle, __func__, TN, pJsonBuf, nReplyBufLen, neededLength, ""); }
+EXPORT int DUT_RT_GetGroupTimeQuotaUsedTimeInWeek(void *handle, const char *group_name, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *neededLength)
+{ return rget(handle, __func__, TN, pJsonBuf, nReplyBufLen, neededLength, ""); }
 EXPORT int DUT_RT_GetGuestWireless(void *handle, unsigned int wlanif_index, unsigned int guestif_index, char *infobufptr, unsigned int length)
 { return rget(handle, __func__, TX, infobufptr, length, 0, ""); }
 TEXT(DUT_RT_GetHighEfficiencyFrame)
@@ -298,8 +298,8 @@ TEXT(DUT_RT_GetTerritoryCode)
 EXPORT int DUT_RT_GetTimeZone(void *handle, const char *arg_json, char *pRuleForJson, unsigned int allocLen, unsigned int *neededLen)
 { return rget(handle, __func__, TN, pRuleForJson, allocLen, neededLen, ""); }
 TEXT(DUT_RT_GetTimeZoneInfo)
-EXPORT int DUT_RT_GetTMicroAESEncryptData(const char *payload_str, unsigned int aes_key_type, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *retCode)
-{ return rget(LOCALH, __func__, TN, pJsonBuf, nReplyBufLen, retCode, ""); }
+EXPORT int DUT_RT_GetTMicroAESEncryptData(const char *payload_str, unsigned int aes_key_type, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *neededLength)
+{ return rget(LOCALH, __func__, TN, pJsonBuf, nReplyBufLen, neededLength, ""); }
 TEXT(DUT_RT_GetTrafficAnalyze)
 EXPORT int DUT_RT_GetTrafficStatistic(void *handle, const char *client_mac, unsigned int dura, unsigned int timestamp, char *pbuffer, unsigned int ret_length, unsigned int *real_length)
 { return rget(handle, __func__, TN, pbuffer, ret_length, real_length, ""); }
@@ -309,8 +309,8 @@ EXPORT int DUT_RT_GetVPNClientList(void *handle, unsigned int type, char *ip_ret
 EXPORT int DUT_RT_GetVPNIGConfig(void *handle, unsigned int *enable, char *pRuleForJson, unsigned int allocLen, unsigned int *neededLen)
 { return rget(handle, __func__, TN, pRuleForJson, allocLen, neededLen, "uenable", enable); }
 TEXT(DUT_RT_GetVPNIGPreShareKey)
-EXPORT int DUT_RT_GetVPNServ_DecodeIGShareLink(const char *ticket, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *retCode)
-{ return rget(LOCALH, __func__, TN, pJsonBuf, nReplyBufLen, retCode, ""); }
+EXPORT int DUT_RT_GetVPNServ_DecodeIGShareLink(const char *ticket, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *neededLength)
+{ return rget(LOCALH, __func__, TN, pJsonBuf, nReplyBufLen, neededLength, ""); }
 TEXT(DUT_RT_GetVPNServ_IGGuestConfig)
 TEXT(DUT_RT_GetVPNServ_IGShareLink)
 TEXT(DUT_RT_GetVPNServ_IPSECCertInfo)
@@ -446,9 +446,9 @@ PUTS(DUT_RT_SetTimeZoneInfo, 0)
 PUTS(DUT_RT_SetTrafficAnalyze, 0)
 EXPORT int DUT_RT_SetVPNIGConfig(void *handle, unsigned int enable, const char *jsonBuffer)
 { return rput(handle, __func__, 0, "uKenable,sTjsonBuffer", enable, jsonBuffer); }
-EXPORT int DUT_RT_SetVPNServ_EnableIGGuest(const char *jsonBuffer, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *retCode)
+EXPORT int DUT_RT_SetVPNServ_EnableIGGuest(const char *jsonBuffer, char *pJsonBuf, unsigned int nReplyBufLen, unsigned int *neededLength)
 { H *x = LOCALH; int r = rput(x, __func__, F_NOFIN, "sTjsonBuffer", jsonBuffer);
-    return fin(x, __func__, r ? r : rget(x, __func__, TN|F_NOFIN, pJsonBuf, nReplyBufLen, retCode, ""), 1); }
+    return fin(x, __func__, r ? r : rget(x, __func__, TN|F_NOFIN, pJsonBuf, nReplyBufLen, neededLength, ""), 1); }
 EXPORT int DUT_RT_SetVPNServ_IGGuestConfig(void *handle, int enable, const char *jsonBuffer)
 { return rput(handle, __func__, 0, "iXenable,sTjsonBuffer", enable, jsonBuffer); }
 PUTS(DUT_RT_SetVPNServ_IPSECClientList, 0)
@@ -495,8 +495,8 @@ TEXT(DUT_RT_USBIsExist)
 PUTS(DUT_RT_WOL, F_ACT)
 EXPORT int DUT_SetRoamingAssist(void *handle, int band, int rssi)
 { return rput(handle, __func__, 0, "iXband,iKrssi", band, rssi); }
-EXPORT int DUTUtil_GetHeaderInfo(void *handle, char *infobufptr, unsigned int length, unsigned int *pdwFlag)
-{ return rget(handle, __func__, TN|F_NOLOGIN, infobufptr, length, pdwFlag, ""); }
+EXPORT int DUTUtil_GetHeaderInfo(void *handle, char *infobufptr, unsigned int length, unsigned int *neededLength)
+{ return rget(handle, __func__, TN|F_NOLOGIN, infobufptr, length, neededLength, ""); }
 EXPORT int DUTUtil_LoginRemainingLockTime(void *handle, char *buffer, unsigned int maxBufferLen, unsigned int *pretJsonBufferLen)
 { return rget(handle, __func__, TN|F_NOLOGIN, buffer, maxBufferLen, pretJsonBufferLen, ""); }
 EXPORT int DUTUtil_RT_GetAiHomeAPILevel(const char *HostIP, unsigned int HostPort, unsigned int ProtocolType, unsigned int timeout_sec, unsigned char *retLevel)
