@@ -372,12 +372,12 @@ namespace Router
                 if ((string)jsonReceiveData["Command"] == "QueryStopPlugin")
                 {
                     // Controls whether the reply below reports OK or BUSY with descriptions.
-                    int cId = 1; // 0 : deny to terminate, 1: allow
+                    int queryOK = 1; // 0 : deny to terminate, 1: allow
                     JObject jo = new JObject();
                     jo.Add("Command", "QueryStopPlugin");
                     jo.Add("Version", "1.0.0.0");
                     JArray ja = new JArray();
-                    if (cId != 0)
+                    if (queryOK != 0)
                     {
                         ja.Add(new JObject(
                             new JProperty("Status", "OK")));
@@ -414,10 +414,10 @@ namespace Router
                 {
                     // Reads the first Parameters entry; a missing Parameters array throws and ends
                     // up in the log below.
-                    string v = (string)jsonReceiveData["Parameters"][0]["WebApiRegion"];
-                    if (v == "CN")
+                    string region = (string)jsonReceiveData["Parameters"][0]["WebApiRegion"];
+                    if (region == "CN")
                         g_IsRegionCN = true;
-                    else if (v == "WW")
+                    else if (region == "WW")
                         g_IsRegionCN = false;
 
                 }

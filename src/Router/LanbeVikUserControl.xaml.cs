@@ -226,12 +226,12 @@ namespace Router
                     // so on. With RtCount of 2 the keys for indexes 0 and 1 are read.
                     if (RWLocalValue.HasValue("RtCount"))
                     {
-                        string cont = RWLocalValue.GetValue("RtCount");
+                        string strCount = RWLocalValue.GetValue("RtCount");
                         // A missing or empty count, or a count of zero or less, yields an empty
                         // list that still counts as success.
-                        if (cont != "")
+                        if (strCount != "")
                         {
-                            int rtCount = Int32.Parse(cont);
+                            int rtCount = Int32.Parse(strCount);
                             if (rtCount > 0)
                             {
                                 // The loop has no upper bound of its own; it stops when the list
